@@ -12,26 +12,19 @@ using System.Windows.Forms;
 using bririzoLib;
 using System.Data.SqlClient;
 using VectorDraw.Professional.Components;
-using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.vdLineTypes;
-using VectorDraw.Professional.vdTextStyles;
 using VectorDraw.Geometry;
 using System.ComponentModel;
 using System.IO;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional;
-using VectorDraw.Professional.vdDatabaseInfo;
-using VectorDraw.Professional.vdFigures.Tables;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon;
 
 namespace bralaTo
     {

@@ -1,0 +1,320 @@
+// Stand-in for the VectorDraw figures and collections (a commercial CAD engine): plain in-memory
+// entities with extended properties (XProps), drawn as lines and strings.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+using VectorDraw.Geometry;
+using VectorDraw.Professional.Constants;
+using VectorDraw.Professional.vdCollections;
+using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdObjects;
+
+namespace VectorDraw.Professional.Constants
+{
+    public enum VdConstHorJust { vdAlignLeft, vdAlignCenter, vdAlignRight }
+    public enum VdConstVerJust { vdAlignBaseline, vdAlignBottom, vdAlignVmiddle, vdAlignTop }
+}
+
+namespace VectorDraw.Professional.vdPrimaries
+{
+    public abstract class vdFigure
+    {
+        readonly Dictionary<string, string> m_XProps = new Dictionary<string, string>();
+
+        protected vdFigure(vdDocument document) { Document = document; }
+
+        public vdDocument Document { get; internal set; }
+        public vdLayer Layer { get; set; }
+        public bool Deleted { get; private set; }
+
+        public void SetXProp(string name, object value) { m_XProps[name] = Convert.ToString(value, CultureInfo.InvariantCulture); }
+        public string GetXPropStr(string name) { return m_XProps.TryGetValue(name, out string v) ? v : ""; }
+        public void setDocumentDefaults() { Layer = Document.Layers[0]; }
+        public void UpdateEx() { }
+
+        /// <summary>Removes the figure from its layout unless an OnBeforeModifyObject handler cancels it.</summary>
+        public bool Delete()
+        {
+            if (!Document.BeforeModify(this, "Deleted", true)) return false;
+            Deleted = true;
+            Document.ActiveLayOut.Entities.Remove(this);
+            Document.Selection.Remove(this);
+            Document.AfterModify(this, "Deleted");
+            return true;
+        }
+
+        internal abstract IEnumerable<gPoint> BoundPoints { get; }
+        internal abstract bool HitTest(gPoint p, double tolerance);
+        internal abstract void Draw(Graphics g, Func<gPoint, PointF> map, double scale, Pen pen);
+
+        internal XElement Write()
+        {
+            var e = new XElement(GetType().Name, new XAttribute("layer", Layer?.Name ?? ""));
+            foreach (var x in m_XProps) e.Add(new XElement("x", new XAttribute("n", x.Key), new XAttribute("v", x.Value)));
+            WriteProps(e);
+            return e;
+        }
+
+        internal static vdFigure Read(vdDocument doc, XElement e)
+        {
+            vdFigure fig = e.Name.LocalName == "vdText" ? new vdText(doc) : e.Name.LocalName == "vdRect" ? new vdRect(doc) : (vdFigure)new vdPolyline(doc);
+            fig.Layer = vdDocumentLayers.Get(doc, (string)e.Attribute("layer"));
+            foreach (XElement x in e.Elements("x")) fig.m_XProps[(string)x.Attribute("n")] = (string)x.Attribute("v");
+            fig.ReadProps(e);
+            return fig;
+        }
+
+        protected abstract void WriteProps(XElement e);
+        protected abstract void ReadProps(XElement e);
+
+        protected static string Str(double v) { return v.ToString("R", CultureInfo.InvariantCulture); }
+        protected static double Num(XElement e, string name) { return double.Parse((string)e.Attribute(name), CultureInfo.InvariantCulture); }
+    }
+
+    public class vdLayer
+    {
+        internal vdLayer(vdDocument document, string name) { Document = document; Name = name; }
+        public vdDocument Document { get; }
+        public string Name { get; }
+        public List<vdFigure> GetReferenceObjects() { return Document.ActiveLayOut.Entities.Where(f => f.Layer == this).ToList(); }
+    }
+
+    internal static class vdDocumentLayers
+    {
+        internal static vdLayer Get(vdDocument doc, string name)
+        {
+            vdLayer layer = doc.Layers.FindName(name);
+            if (layer == null) doc.Layers.Add(layer = new vdLayer(doc, name));
+            return layer;
+        }
+    }
+
+    public class vdLayout
+    {
+        public vdEntities Entities { get; } = new vdEntities();
+    }
+
+    public class ImageWrapper
+    {
+        internal ImageWrapper(Image image) { Image = image; }
+        public Image Image { get; }
+        public void Save(System.IO.Stream stream, System.Drawing.Imaging.ImageFormat format) { Image.Save(stream, format); }
+    }
+
+    public class vdImageDef
+    {
+        public vdImageDef(string name, Image image) { Name = name; Image = new ImageWrapper(image); }
+        public string Name { get; }
+        public ImageWrapper Image { get; }
+    }
+}
+
+namespace VectorDraw.Professional.vdCollections
+{
+    using VectorDraw.Professional.vdPrimaries;
+
+    public class vdEntities : List<vdFigure>
+    {
+        public Box GetBoundingBox(bool useThickness, bool ignoreEmpty)
+        {
+            Box box = new Box();
+            foreach (gPoint p in this.SelectMany(f => f.BoundPoints)) box.AddPoint(p);
+            return box;
+        }
+    }
+
+    public class vdSelection : List<vdFigure> { }
+
+    public class vdLayers : List<vdLayer>
+    {
+        public vdLayer FindName(string name) { return Find(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)); }
+    }
+}
+
+namespace VectorDraw.Professional.vdFigures
+{
+    using VectorDraw.Professional.vdPrimaries;
+
+    /// <summary>A figure made of straight segments through its outline points.</summary>
+    public abstract class vdCurve : vdFigure
+    {
+        protected vdCurve(vdDocument document) : base(document) { }
+
+        internal abstract List<gPoint> Outline { get; }
+        internal override IEnumerable<gPoint> BoundPoints { get { return Outline; } }
+
+        public bool PointOnCurve(gPoint p, bool extend) { return HitTest(p, 1e-9); }
+
+        internal override bool HitTest(gPoint p, double tolerance)
+        {
+            List<gPoint> pts = Outline;
+            for (int i = 0; i < pts.Count - 1; i++)
+                if (p.ClosestOnSegment(pts[i], pts[i + 1]).Distance2D(p) <= tolerance) return true;
+            return false;
+        }
+
+        internal override void Draw(Graphics g, Func<gPoint, PointF> map, double scale, Pen pen)
+        {
+            if (Outline.Count > 1) g.DrawLines(pen, Outline.Select(map).ToArray());
+        }
+    }
+
+    public class vdPolyline : vdCurve
+    {
+        public vdPolyline(vdDocument document) : base(document) { }
+
+        public List<gPoint> VertexList { get; } = new List<gPoint>();
+        public VectorDraw.Geometry.Matrix ECSMatrix { get; } = new VectorDraw.Geometry.Matrix();
+        internal override List<gPoint> Outline { get { return VertexList; } }
+
+        public gPoint getClosestPointTo(gPoint p)
+        {
+            gPoint best = null;
+            for (int i = 0; i < VertexList.Count - 1; i++)
+            {
+                gPoint c = p.ClosestOnSegment(VertexList[i], VertexList[i + 1]);
+                if (best == null || c.Distance2D(p) < best.Distance2D(p)) best = c;
+            }
+            return best;
+        }
+
+        public vdCurve GetFigureAtSegmentIndex(int i)
+        {
+            if (i < 0 || i >= VertexList.Count - 1) return null;
+            vdPolyline segment = new vdPolyline(Document);
+            segment.VertexList.AddRange(new[] { VertexList[i], VertexList[i + 1] });
+            return segment;
+        }
+
+        /// <summary>True when the vertices run clockwise (shoelace area below zero).</summary>
+        public bool IsClockwise()
+        {
+            double area = 0;
+            for (int i = 0; i < VertexList.Count; i++)
+            {
+                gPoint a = VertexList[i], b = VertexList[(i + 1) % VertexList.Count];
+                area += a.x * b.y - b.x * a.y;
+            }
+            return area < 0;
+        }
+
+        protected override void WriteProps(XElement e)
+        {
+            e.Add(new XAttribute("points", string.Join(";", VertexList.Select(p => Str(p.x) + "," + Str(p.y)))));
+        }
+
+        protected override void ReadProps(XElement e)
+        {
+            foreach (string s in ((string)e.Attribute("points")).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] xy = s.Split(',');
+                VertexList.Add(new gPoint(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture)));
+            }
+        }
+    }
+
+    public class vdRect : vdCurve
+    {
+        internal vdRect(vdDocument document) : base(document) { }
+
+        public vdRect(vdDocument document, gPoint corner, double width, double height, double rotation) : base(document)
+        {
+            InsertionPoint = corner;
+            Width = width;
+            Height = height;
+        }
+
+        public gPoint InsertionPoint { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+
+        internal override List<gPoint> Outline
+        {
+            get
+            {
+                double x = InsertionPoint.x, y = InsertionPoint.y;
+                return new List<gPoint> { new gPoint(x, y), new gPoint(x + Width, y), new gPoint(x + Width, y + Height), new gPoint(x, y + Height), new gPoint(x, y) };
+            }
+        }
+
+        protected override void WriteProps(XElement e)
+        {
+            e.Add(new XAttribute("x", Str(InsertionPoint.x)), new XAttribute("y", Str(InsertionPoint.y)), new XAttribute("w", Str(Width)), new XAttribute("h", Str(Height)));
+        }
+
+        protected override void ReadProps(XElement e)
+        {
+            InsertionPoint = new gPoint(Num(e, "x"), Num(e, "y"));
+            Width = Num(e, "w");
+            Height = Num(e, "h");
+        }
+    }
+
+    public class vdText : vdFigure
+    {
+        internal vdText(vdDocument document) : base(document) { }
+
+        public vdText(vdDocument document, string text, gPoint insertionPoint, double height) : base(document)
+        {
+            TextString = text;
+            InsertionPoint = insertionPoint;
+            Height = height;
+            setDocumentDefaults();
+        }
+
+        public string TextString { get; set; }
+        public gPoint InsertionPoint { get; set; }
+        public double Height { get; set; }
+        public double Rotation { get; set; }
+        public VdConstHorJust HorJustify { get; set; }
+        public VdConstVerJust VerJustify { get; set; }
+
+        double Width { get { return 0.6 * Height * Math.Max(1, TextString.Length); } }
+
+        internal override IEnumerable<gPoint> BoundPoints
+        {
+            get { return new[] { new gPoint(InsertionPoint.x - Width / 2, InsertionPoint.y - Height / 2), new gPoint(InsertionPoint.x + Width / 2, InsertionPoint.y + Height / 2) }; }
+        }
+
+        /// <summary>Hit when the point lies in the text's box (centred on the insertion point), turned by its rotation.</summary>
+        internal override bool HitTest(gPoint p, double tolerance)
+        {
+            double dx = p.x - InsertionPoint.x, dy = p.y - InsertionPoint.y;
+            double u = dx * Math.Cos(Rotation) + dy * Math.Sin(Rotation), v = -dx * Math.Sin(Rotation) + dy * Math.Cos(Rotation);
+            return Math.Abs(u) <= Width / 2 + tolerance && Math.Abs(v) <= Height / 2 + tolerance;
+        }
+
+        internal override void Draw(Graphics g, Func<gPoint, PointF> map, double scale, Pen pen)
+        {
+            if (string.IsNullOrEmpty(TextString)) return;
+            PointF at = map(InsertionPoint);
+            GraphicsState state = g.Save();
+            g.TranslateTransform(at.X, at.Y);
+            g.RotateTransform((float)(-Rotation * 180 / Math.PI));
+            using (Font font = new Font(FontFamily.GenericSansSerif, (float)Math.Max(6, Height * scale), GraphicsUnit.Pixel))
+            using (Brush brush = new SolidBrush(pen.Color))
+                g.DrawString(TextString, font, brush, 0, 0, new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
+            g.Restore(state);
+        }
+
+        protected override void WriteProps(XElement e)
+        {
+            e.Add(new XAttribute("text", TextString ?? ""), new XAttribute("x", Str(InsertionPoint.x)), new XAttribute("y", Str(InsertionPoint.y)),
+                new XAttribute("h", Str(Height)), new XAttribute("rot", Str(Rotation)), new XAttribute("hj", HorJustify), new XAttribute("vj", VerJustify));
+        }
+
+        protected override void ReadProps(XElement e)
+        {
+            TextString = (string)e.Attribute("text");
+            InsertionPoint = new gPoint(Num(e, "x"), Num(e, "y"));
+            Height = Num(e, "h");
+            Rotation = Num(e, "rot");
+            HorJustify = (VdConstHorJust)Enum.Parse(typeof(VdConstHorJust), (string)e.Attribute("hj"));
+            VerJustify = (VdConstVerJust)Enum.Parse(typeof(VdConstVerJust), (string)e.Attribute("vj"));
+        }
+    }
+}
