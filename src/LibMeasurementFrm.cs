@@ -1,8 +1,15 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
 
-using ILVSLib;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
 using HostServices;
+using ILVSLib;
 
 namespace bralaTo
 {
@@ -13,9 +20,6 @@ namespace bralaTo
     public class LibMeasurementFrm : ILVSLib.ilForm
     {
         private LibCustomMeasurementsAction Action { get; set; }
-        private string m_MsrmntId;
-        private DataTable m_Params;
-        private DataTable m_Funcs;
 
         public LibMeasurementFrm(LibCustomMeasurementsAction action, string msrmntId)
         {
@@ -25,6 +29,10 @@ namespace bralaTo
             this.FrmIsReadOnly = !this.Action.DataLocked;
             this.PrepareControls(null, null, null);
         }
+
+        private string m_MsrmntId;
+        private DataTable m_Params;
+        private DataTable m_Funcs;
 
         private DataRow MeasurementRow
         {
@@ -68,130 +76,106 @@ namespace bralaTo
 
         #region Designer
 
-        private DevExpress.XtraEditors.PanelControl panelControl1;
-        private DevExpress.XtraEditors.SimpleButton sbCancel;
-        private DevExpress.XtraEditors.SimpleButton sbOK;
-        private DevExpress.XtraEditors.PanelControl pcHeader;
-        private DevExpress.XtraEditors.LabelControl lcCode;
-        private DevExpress.XtraEditors.TextEdit teCode;
-        private DevExpress.XtraEditors.LabelControl lcDescr;
-        private DevExpress.XtraEditors.TextEdit teDescr;
-        private DevExpress.XtraTab.XtraTabControl xtcMeasurement;
-        private DevExpress.XtraTab.XtraTabPage xtpParams;
-        private DevExpress.XtraTab.XtraTabPage xtpFuncs;
-        private DevExpress.XtraGrid.GridControl xgParams;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvParams;
-        private DevExpress.XtraGrid.Columns.GridColumn gcCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDescr;
-        private DevExpress.XtraGrid.Columns.GridColumn gcValue;
-        private DevExpress.XtraGrid.Columns.GridColumn gcGetValueInDrawing;
-        private DevExpress.XtraGrid.GridControl xgFuncs;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvFuncs;
-        private DevExpress.XtraGrid.Columns.GridColumn gcFuncDescr;
-        private DevExpress.XtraGrid.Columns.GridColumn gcFunc;
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        private PanelControl panelControl1;
+        private SimpleButton sbCancel;
+        private SimpleButton sbOK;
+        private PanelControl pcHeader;
+        private LabelControl lcCode;
+        private TextEdit teCode;
+        private LabelControl lcDescr;
+        private TextEdit teDescr;
+        private XtraTabControl xtcMeasurement;
+        private XtraTabPage xtpParams;
+        private XtraTabPage xtpFuncs;
+        private GridControl xgParams;
+        private GridView xgvParams;
+        private GridColumn gcCode;
+        private GridColumn gcDescr;
+        private GridColumn gcValue;
+        private GridColumn gcGetValueInDrawing;
+        private GridControl xgFuncs;
+        private GridView xgvFuncs;
+        private GridColumn gcFuncDescr;
+        private GridColumn gcFunc;
 
         private void InitializeComponent()
         {
-            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
-            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
-            this.pcHeader = new DevExpress.XtraEditors.PanelControl();
-            this.lcCode = new DevExpress.XtraEditors.LabelControl();
-            this.teCode = new DevExpress.XtraEditors.TextEdit();
-            this.lcDescr = new DevExpress.XtraEditors.LabelControl();
-            this.teDescr = new DevExpress.XtraEditors.TextEdit();
-            this.xtcMeasurement = new DevExpress.XtraTab.XtraTabControl();
-            this.xtpParams = new DevExpress.XtraTab.XtraTabPage();
-            this.xtpFuncs = new DevExpress.XtraTab.XtraTabPage();
-            this.xgParams = new DevExpress.XtraGrid.GridControl();
-            this.xgvParams = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcCode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcDescr = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcValue = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcGetValueInDrawing = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.xgFuncs = new DevExpress.XtraGrid.GridControl();
-            this.xgvFuncs = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcFuncDescr = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcFunc = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl1 = new PanelControl();
+            this.sbCancel = new SimpleButton();
+            this.sbOK = new SimpleButton();
+            this.pcHeader = new PanelControl();
+            this.lcCode = new LabelControl();
+            this.teCode = new TextEdit();
+            this.lcDescr = new LabelControl();
+            this.teDescr = new TextEdit();
+            this.xtcMeasurement = new XtraTabControl();
+            this.xtpParams = new XtraTabPage();
+            this.xtpFuncs = new XtraTabPage();
+            this.xgParams = new GridControl();
+            this.xgvParams = new GridView();
+            this.gcCode = new GridColumn();
+            this.gcDescr = new GridColumn();
+            this.gcValue = new GridColumn();
+            this.gcGetValueInDrawing = new GridColumn();
+            this.xgFuncs = new GridControl();
+            this.xgvFuncs = new GridView();
+            this.gcFuncDescr = new GridColumn();
+            this.gcFunc = new GridColumn();
             this.SuspendLayout();
             // panelControl1
-            this.panelControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.sbCancel, this.sbOK });
-            this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(362, 37);
+            this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
+            this.panelControl1.Dock = DockStyle.Bottom;
+            this.panelControl1.Size = new Size(362, 37);
             // sbCancel
-            this.sbCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.sbCancel.Location = new System.Drawing.Point(275, 6);
+            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbCancel.DialogResult = DialogResult.Cancel;
+            this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
-            this.sbCancel.Size = new System.Drawing.Size(75, 23);
             this.sbCancel.Text = "Ακύρωση";
             // sbOK
-            this.sbOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.sbOK.Location = new System.Drawing.Point(194, 6);
+            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbOK.DialogResult = DialogResult.OK;
+            this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
-            this.sbOK.Size = new System.Drawing.Size(75, 23);
             this.sbOK.Text = "Αποθήκευση";
-            this.sbOK.Click += new System.EventHandler(this.sbOK_Click);
+            this.sbOK.Click += new EventHandler(this.sbOK_Click);
             // pcHeader
-            this.pcHeader.Controls.AddRange(new System.Windows.Forms.Control[] { this.lcCode, this.teCode, this.lcDescr, this.teDescr });
-            this.pcHeader.Dock = System.Windows.Forms.DockStyle.Top;
-            this.pcHeader.Name = "pcHeader";
-            this.pcHeader.Size = new System.Drawing.Size(300, 62);
+            this.pcHeader.Controls.AddRange(new Control[] { this.lcCode, this.teCode, this.lcDescr, this.teDescr });
+            this.pcHeader.Dock = DockStyle.Top;
+            this.pcHeader.Size = new Size(300, 62);
             // lcCode
-            this.lcCode.Location = new System.Drawing.Point(8, 8);
-            this.lcCode.Name = "lcCode";
-            this.lcCode.Size = new System.Drawing.Size(70, 20);
+            this.lcCode.Location = new Point(8, 8);
             this.lcCode.Text = "Code";
             // teCode
-            this.teCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.teCode.Location = new System.Drawing.Point(80, 8);
+            this.teCode.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.teCode.Location = new Point(110, 8);
             this.teCode.Name = "teCode";
-            this.teCode.Size = new System.Drawing.Size(210, 20);
+            this.teCode.Size = new Size(180, 20);
             // lcDescr
-            this.lcDescr.Location = new System.Drawing.Point(8, 34);
-            this.lcDescr.Name = "lcDescr";
-            this.lcDescr.Size = new System.Drawing.Size(70, 20);
+            this.lcDescr.Location = new Point(8, 34);
             this.lcDescr.Text = "Description";
             // teDescr
-            this.teDescr.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.teDescr.Location = new System.Drawing.Point(80, 34);
+            this.teDescr.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.teDescr.Location = new Point(110, 34);
             this.teDescr.Name = "teDescr";
-            this.teDescr.Size = new System.Drawing.Size(210, 20);
+            this.teDescr.Size = new Size(180, 20);
             // xtcMeasurement
-            this.xtcMeasurement.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.xtcMeasurement.Name = "xtcMeasurement";
-            this.xtcMeasurement.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] { this.xtpParams, this.xtpFuncs });
+            this.xtcMeasurement.Dock = DockStyle.Fill;
+            this.xtcMeasurement.TabPages.AddRange(new XtraTabPage[] { this.xtpParams, this.xtpFuncs });
             // xtpParams
             this.xtpParams.Controls.Add(this.xgParams);
-            this.xtpParams.Name = "xtpParams";
             this.xtpParams.Text = "Parameters";
             // xtpFuncs
             this.xtpFuncs.Controls.Add(this.xgFuncs);
-            this.xtpFuncs.Name = "xtpFuncs";
             this.xtpFuncs.Text = "Functions";
             // xgParams
-            this.xgParams.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgParams.Dock = DockStyle.Fill;
             this.xgParams.MainView = this.xgvParams;
             this.xgParams.Name = "xgParams";
-            this.xgParams.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvParams });
             // xgvParams
-            this.xgvParams.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcCode, this.gcDescr, this.gcValue, this.gcGetValueInDrawing });
+            this.xgvParams.Columns.AddRange(new GridColumn[] { this.gcCode, this.gcDescr, this.gcValue, this.gcGetValueInDrawing });
             this.xgvParams.GridControl = this.xgParams;
-            this.xgvParams.Name = "xgvParams";
-            this.xgvParams.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            this.xgvParams.OptionsView.ShowGroupPanel = false;
+            this.xgvParams.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
             // gcCode
             this.gcCode.Caption = "Code";
             this.gcCode.FieldName = "Code";
@@ -217,16 +201,13 @@ namespace bralaTo
             this.gcGetValueInDrawing.VisibleIndex = 3;
             this.gcGetValueInDrawing.Width = 60;
             // xgFuncs
-            this.xgFuncs.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgFuncs.Dock = DockStyle.Fill;
             this.xgFuncs.MainView = this.xgvFuncs;
             this.xgFuncs.Name = "xgFuncs";
-            this.xgFuncs.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvFuncs });
             // xgvFuncs
-            this.xgvFuncs.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcFuncDescr, this.gcFunc });
+            this.xgvFuncs.Columns.AddRange(new GridColumn[] { this.gcFuncDescr, this.gcFunc });
             this.xgvFuncs.GridControl = this.xgFuncs;
-            this.xgvFuncs.Name = "xgvFuncs";
-            this.xgvFuncs.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            this.xgvFuncs.OptionsView.ShowGroupPanel = false;
+            this.xgvFuncs.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
             // gcFuncDescr
             this.gcFuncDescr.Caption = "Description";
             this.gcFuncDescr.FieldName = "Descr";
@@ -240,17 +221,13 @@ namespace bralaTo
             this.gcFunc.VisibleIndex = 1;
             this.gcFunc.Width = 190;
             // LibMeasurementFrm
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(362, 495);
-            this.Controls.Add(this.xtcMeasurement);
-            this.Controls.Add(this.pcHeader);
-            this.Controls.Add(this.panelControl1);
+            this.ClientSize = new Size(362, 495);
+            this.Controls.AddRange(new Control[] { this.xtcMeasurement, this.pcHeader, this.panelControl1 });
             this.Name = "LibMeasurementFrm";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "LibMeasurementFrm";
-            this.Load += new System.EventHandler(this.LibMeasurementFrm_Load);
+            this.Load += new EventHandler(this.LibMeasurementFrm_Load);
             this.ResumeLayout(false);
         }
 

@@ -1,6 +1,12 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
 
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using HostServices;
 using ILVSLib;
 
@@ -42,100 +48,80 @@ namespace bralaTo
 
         #region Designer
 
-        private DevExpress.XtraEditors.PanelControl panelControl1;
-        private DevExpress.XtraEditors.SimpleButton sbCancel;
-        private DevExpress.XtraEditors.SimpleButton sbOK;
-        private DevExpress.XtraEditors.SimpleButton sbNew;
-        private DevExpress.XtraEditors.SimpleButton sbEdit;
-        private DevExpress.XtraEditors.SimpleButton sbDuplicate;
-        private DevExpress.XtraEditors.SimpleButton sbDelete;
-        private DevExpress.XtraGrid.GridControl xgMeasurements;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvMeasurements;
-        private DevExpress.XtraGrid.Columns.GridColumn gcMSRMNTCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcMSRMNTDescr;
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        private PanelControl panelControl1;
+        private SimpleButton sbCancel;
+        private SimpleButton sbOK;
+        private SimpleButton sbNew;
+        private SimpleButton sbEdit;
+        private SimpleButton sbDuplicate;
+        private SimpleButton sbDelete;
+        private GridControl xgMeasurements;
+        private GridView xgvMeasurements;
+        private GridColumn gcMSRMNTCode;
+        private GridColumn gcMSRMNTDescr;
 
         private void InitializeComponent()
         {
-            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
-            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
-            this.sbNew = new DevExpress.XtraEditors.SimpleButton();
-            this.sbEdit = new DevExpress.XtraEditors.SimpleButton();
-            this.sbDuplicate = new DevExpress.XtraEditors.SimpleButton();
-            this.sbDelete = new DevExpress.XtraEditors.SimpleButton();
-            this.xgMeasurements = new DevExpress.XtraGrid.GridControl();
-            this.xgvMeasurements = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcMSRMNTCode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcMSRMNTDescr = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl1 = new PanelControl();
+            this.sbCancel = new SimpleButton();
+            this.sbOK = new SimpleButton();
+            this.sbNew = new SimpleButton();
+            this.sbEdit = new SimpleButton();
+            this.sbDuplicate = new SimpleButton();
+            this.sbDelete = new SimpleButton();
+            this.xgMeasurements = new GridControl();
+            this.xgvMeasurements = new GridView();
+            this.gcMSRMNTCode = new GridColumn();
+            this.gcMSRMNTDescr = new GridColumn();
             this.SuspendLayout();
             // panelControl1
-            this.panelControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.sbCancel, this.sbOK, this.sbNew, this.sbEdit, this.sbDuplicate, this.sbDelete });
-            this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(362, 70);
+            this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK, this.sbNew, this.sbEdit, this.sbDuplicate, this.sbDelete });
+            this.panelControl1.Dock = DockStyle.Bottom;
+            this.panelControl1.Size = new Size(362, 70);
             // sbCancel
-            this.sbCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.sbCancel.Location = new System.Drawing.Point(275, 40);
+            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbCancel.DialogResult = DialogResult.Cancel;
+            this.sbCancel.Location = new Point(275, 38);
             this.sbCancel.Name = "sbCancel";
-            this.sbCancel.Size = new System.Drawing.Size(75, 23);
             this.sbCancel.Text = "Ακύρωση";
             // sbOK
-            this.sbOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.sbOK.Location = new System.Drawing.Point(194, 40);
+            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbOK.DialogResult = DialogResult.OK;
+            this.sbOK.Location = new Point(194, 38);
             this.sbOK.Name = "sbOK";
-            this.sbOK.Size = new System.Drawing.Size(75, 23);
             this.sbOK.Text = "Αποθήκευση";
             // sbNew
-            this.sbNew.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbNew.Location = new System.Drawing.Point(12, 6);
+            this.sbNew.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbNew.Location = new Point(12, 6);
             this.sbNew.Name = "sbNew";
-            this.sbNew.Size = new System.Drawing.Size(75, 23);
             this.sbNew.Text = "New";
-            this.sbNew.Click += new System.EventHandler(this.sbNew_Click);
+            this.sbNew.Click += new EventHandler(this.sbNew_Click);
             // sbEdit
-            this.sbEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbEdit.Location = new System.Drawing.Point(93, 6);
+            this.sbEdit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbEdit.Location = new Point(93, 6);
             this.sbEdit.Name = "sbEdit";
-            this.sbEdit.Size = new System.Drawing.Size(75, 23);
             this.sbEdit.Text = "Edit";
-            this.sbEdit.Click += new System.EventHandler(this.sbEdit_Click);
+            this.sbEdit.Click += new EventHandler(this.sbEdit_Click);
             // sbDuplicate
-            this.sbDuplicate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbDuplicate.Location = new System.Drawing.Point(174, 6);
+            this.sbDuplicate.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbDuplicate.Location = new Point(174, 6);
             this.sbDuplicate.Name = "sbDuplicate";
-            this.sbDuplicate.Size = new System.Drawing.Size(75, 23);
             this.sbDuplicate.Text = "Duplicate";
-            this.sbDuplicate.Click += new System.EventHandler(this.sbDuplicate_Click);
+            this.sbDuplicate.Click += new EventHandler(this.sbDuplicate_Click);
             // sbDelete
-            this.sbDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbDelete.Location = new System.Drawing.Point(255, 6);
+            this.sbDelete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbDelete.Location = new Point(255, 6);
             this.sbDelete.Name = "sbDelete";
-            this.sbDelete.Size = new System.Drawing.Size(75, 23);
             this.sbDelete.Text = "Delete";
-            this.sbDelete.Click += new System.EventHandler(this.sbDelete_Click);
+            this.sbDelete.Click += new EventHandler(this.sbDelete_Click);
             // xgMeasurements
-            this.xgMeasurements.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgMeasurements.Dock = DockStyle.Fill;
             this.xgMeasurements.MainView = this.xgvMeasurements;
             this.xgMeasurements.Name = "xgMeasurements";
-            this.xgMeasurements.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvMeasurements });
             // xgvMeasurements
-            this.xgvMeasurements.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcMSRMNTCode, this.gcMSRMNTDescr });
+            this.xgvMeasurements.Columns.AddRange(new GridColumn[] { this.gcMSRMNTCode, this.gcMSRMNTDescr });
             this.xgvMeasurements.GridControl = this.xgMeasurements;
-            this.xgvMeasurements.Name = "xgvMeasurements";
-            this.xgvMeasurements.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None;
-            this.xgvMeasurements.OptionsView.ShowGroupPanel = false;
+            this.xgvMeasurements.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
             // gcMSRMNTCode
             this.gcMSRMNTCode.Caption = "Code";
             this.gcMSRMNTCode.FieldName = "MSRMNTCode";
@@ -149,16 +135,13 @@ namespace bralaTo
             this.gcMSRMNTDescr.VisibleIndex = 1;
             this.gcMSRMNTDescr.Width = 200;
             // LibMeasurementsFrm
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(362, 400);
-            this.Controls.Add(this.xgMeasurements);
-            this.Controls.Add(this.panelControl1);
+            this.ClientSize = new Size(362, 400);
+            this.Controls.AddRange(new Control[] { this.xgMeasurements, this.panelControl1 });
             this.Name = "LibMeasurementsFrm";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "LibMeasurementsFrm";
-            this.Load += new System.EventHandler(this.LibMeasurementsFrm_Load);
+            this.Load += new EventHandler(this.LibMeasurementsFrm_Load);
             this.ResumeLayout(false);
         }
 

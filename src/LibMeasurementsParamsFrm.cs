@@ -1,5 +1,11 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using ILVSLib;
 
 namespace bralaTo
@@ -31,68 +37,52 @@ namespace bralaTo
 
         #region Designer
 
-        private DevExpress.XtraEditors.PanelControl panelControl1;
-        private DevExpress.XtraEditors.SimpleButton sbCancel;
-        private DevExpress.XtraEditors.SimpleButton sbOK;
-        private DevExpress.XtraGrid.GridControl xgParams;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvParams;
-        private DevExpress.XtraGrid.Columns.GridColumn gcNo;
-        private DevExpress.XtraGrid.Columns.GridColumn gcCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcDescr;
-        private DevExpress.XtraGrid.Columns.GridColumn gcValue;
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        private PanelControl panelControl1;
+        private SimpleButton sbCancel;
+        private SimpleButton sbOK;
+        private GridControl xgParams;
+        private GridView xgvParams;
+        private GridColumn gcNo;
+        private GridColumn gcCode;
+        private GridColumn gcDescr;
+        private GridColumn gcValue;
 
         private void InitializeComponent()
         {
-            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
-            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
-            this.xgParams = new DevExpress.XtraGrid.GridControl();
-            this.xgvParams = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcNo = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcCode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcDescr = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcValue = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl1 = new PanelControl();
+            this.sbCancel = new SimpleButton();
+            this.sbOK = new SimpleButton();
+            this.xgParams = new GridControl();
+            this.xgvParams = new GridView();
+            this.gcNo = new GridColumn();
+            this.gcCode = new GridColumn();
+            this.gcDescr = new GridColumn();
+            this.gcValue = new GridColumn();
             this.SuspendLayout();
             // panelControl1
-            this.panelControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.sbCancel, this.sbOK });
-            this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(362, 37);
+            this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
+            this.panelControl1.Dock = DockStyle.Bottom;
+            this.panelControl1.Size = new Size(362, 37);
             // sbCancel
-            this.sbCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.sbCancel.Location = new System.Drawing.Point(275, 6);
+            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbCancel.DialogResult = DialogResult.Cancel;
+            this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
-            this.sbCancel.Size = new System.Drawing.Size(75, 23);
             this.sbCancel.Text = "Ακύρωση";
             // sbOK
-            this.sbOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.sbOK.Location = new System.Drawing.Point(194, 6);
+            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbOK.DialogResult = DialogResult.OK;
+            this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
-            this.sbOK.Size = new System.Drawing.Size(75, 23);
             this.sbOK.Text = "Αποθήκευση";
             // xgParams
-            this.xgParams.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgParams.Dock = DockStyle.Fill;
             this.xgParams.MainView = this.xgvParams;
             this.xgParams.Name = "xgParams";
-            this.xgParams.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvParams });
             // xgvParams
-            this.xgvParams.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcNo, this.gcCode, this.gcDescr, this.gcValue });
+            this.xgvParams.Columns.AddRange(new GridColumn[] { this.gcNo, this.gcCode, this.gcDescr, this.gcValue });
             this.xgvParams.GridControl = this.xgParams;
-            this.xgvParams.Name = "xgvParams";
-            this.xgvParams.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            this.xgvParams.OptionsView.ShowGroupPanel = false;
+            this.xgvParams.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
             // gcNo
             this.gcNo.Caption = "No";
             this.gcNo.FieldName = "MPNo";
@@ -118,16 +108,13 @@ namespace bralaTo
             this.gcValue.VisibleIndex = 3;
             this.gcValue.Width = 60;
             // LibMeasurementsParamsFrm
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(362, 495);
-            this.Controls.Add(this.xgParams);
-            this.Controls.Add(this.panelControl1);
+            this.ClientSize = new Size(362, 495);
+            this.Controls.AddRange(new Control[] { this.xgParams, this.panelControl1 });
             this.Name = "LibMeasurementsParamsFrm";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "LibMeasurementsParamsFrm";
-            this.Load += new System.EventHandler(this.LibMeasurementsParamsFrm_Load);
+            this.Load += new EventHandler(this.LibMeasurementsParamsFrm_Load);
             this.ResumeLayout(false);
         }
 

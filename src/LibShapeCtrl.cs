@@ -2,7 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Drawing;
+using System.Windows.Forms;
 
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
 using exnLib.exnServices;
 using HostServices;
 using ILVSLib;
@@ -106,120 +113,98 @@ namespace bralaTo
 
         #region Designer
 
-        private DevExpress.XtraEditors.PanelControl pcHeader;
-        private DevExpress.XtraEditors.LabelControl lcCode;
-        private DevExpress.XtraEditors.TextEdit teCode;
-        private DevExpress.XtraEditors.LabelControl lcDescr;
-        private DevExpress.XtraEditors.TextEdit teDescr;
-        private DevExpress.XtraTab.XtraTabControl xtcShape;
-        private DevExpress.XtraTab.XtraTabPage xtpParams;
-        private DevExpress.XtraTab.XtraTabPage xtpFormulae;
-        private DevExpress.XtraTab.XtraTabPage xtpStrctrlElmnts;
-        private DevExpress.XtraGrid.GridControl xgParams;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvParams;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSPCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSPType;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSPDefaultValue;
-        private DevExpress.XtraGrid.GridControl xgFormulae;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvFormulae;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSFCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSFDescr;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSFFormula;
-        private DevExpress.XtraGrid.GridControl xgStrctrlElmnts;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvStrctrlElmnts;
-        private DevExpress.XtraGrid.Columns.GridColumn gcUsed;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSECode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcSEDescr;
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        private PanelControl pcHeader;
+        private LabelControl lcCode;
+        private TextEdit teCode;
+        private LabelControl lcDescr;
+        private TextEdit teDescr;
+        private XtraTabControl xtcShape;
+        private XtraTabPage xtpParams;
+        private XtraTabPage xtpFormulae;
+        private XtraTabPage xtpStrctrlElmnts;
+        private GridControl xgParams;
+        private GridView xgvParams;
+        private GridColumn gcSPCode;
+        private GridColumn gcSPType;
+        private GridColumn gcSPDefaultValue;
+        private GridControl xgFormulae;
+        private GridView xgvFormulae;
+        private GridColumn gcSFCode;
+        private GridColumn gcSFDescr;
+        private GridColumn gcSFFormula;
+        private GridControl xgStrctrlElmnts;
+        private GridView xgvStrctrlElmnts;
+        private GridColumn gcUsed;
+        private GridColumn gcSECode;
+        private GridColumn gcSEDescr;
 
         private void InitializeComponent()
         {
-            this.pcHeader = new DevExpress.XtraEditors.PanelControl();
-            this.lcCode = new DevExpress.XtraEditors.LabelControl();
-            this.teCode = new DevExpress.XtraEditors.TextEdit();
-            this.lcDescr = new DevExpress.XtraEditors.LabelControl();
-            this.teDescr = new DevExpress.XtraEditors.TextEdit();
-            this.xtcShape = new DevExpress.XtraTab.XtraTabControl();
-            this.xtpParams = new DevExpress.XtraTab.XtraTabPage();
-            this.xtpFormulae = new DevExpress.XtraTab.XtraTabPage();
-            this.xtpStrctrlElmnts = new DevExpress.XtraTab.XtraTabPage();
-            this.xgParams = new DevExpress.XtraGrid.GridControl();
-            this.xgvParams = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcSPCode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcSPType = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcSPDefaultValue = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.xgFormulae = new DevExpress.XtraGrid.GridControl();
-            this.xgvFormulae = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcSFCode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcSFDescr = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcSFFormula = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.xgStrctrlElmnts = new DevExpress.XtraGrid.GridControl();
-            this.xgvStrctrlElmnts = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcUsed = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcSECode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcSEDescr = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.pcHeader = new PanelControl();
+            this.lcCode = new LabelControl();
+            this.teCode = new TextEdit();
+            this.lcDescr = new LabelControl();
+            this.teDescr = new TextEdit();
+            this.xtcShape = new XtraTabControl();
+            this.xtpParams = new XtraTabPage();
+            this.xtpFormulae = new XtraTabPage();
+            this.xtpStrctrlElmnts = new XtraTabPage();
+            this.xgParams = new GridControl();
+            this.xgvParams = new GridView();
+            this.gcSPCode = new GridColumn();
+            this.gcSPType = new GridColumn();
+            this.gcSPDefaultValue = new GridColumn();
+            this.xgFormulae = new GridControl();
+            this.xgvFormulae = new GridView();
+            this.gcSFCode = new GridColumn();
+            this.gcSFDescr = new GridColumn();
+            this.gcSFFormula = new GridColumn();
+            this.xgStrctrlElmnts = new GridControl();
+            this.xgvStrctrlElmnts = new GridView();
+            this.gcUsed = new GridColumn();
+            this.gcSECode = new GridColumn();
+            this.gcSEDescr = new GridColumn();
             this.SuspendLayout();
             // pcHeader
-            this.pcHeader.Controls.AddRange(new System.Windows.Forms.Control[] { this.lcCode, this.teCode, this.lcDescr, this.teDescr });
-            this.pcHeader.Dock = System.Windows.Forms.DockStyle.Top;
-            this.pcHeader.Name = "pcHeader";
-            this.pcHeader.Size = new System.Drawing.Size(300, 62);
+            this.pcHeader.Controls.AddRange(new Control[] { this.lcCode, this.teCode, this.lcDescr, this.teDescr });
+            this.pcHeader.Dock = DockStyle.Top;
+            this.pcHeader.Size = new Size(300, 62);
             // lcCode
-            this.lcCode.Location = new System.Drawing.Point(8, 8);
-            this.lcCode.Name = "lcCode";
-            this.lcCode.Size = new System.Drawing.Size(70, 20);
+            this.lcCode.Location = new Point(8, 8);
             this.lcCode.Text = "Code";
             // teCode
-            this.teCode.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.teCode.Location = new System.Drawing.Point(80, 8);
+            this.teCode.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.teCode.Location = new Point(110, 8);
             this.teCode.Name = "teCode";
-            this.teCode.Size = new System.Drawing.Size(210, 20);
+            this.teCode.Size = new Size(180, 20);
             // lcDescr
-            this.lcDescr.Location = new System.Drawing.Point(8, 34);
-            this.lcDescr.Name = "lcDescr";
-            this.lcDescr.Size = new System.Drawing.Size(70, 20);
+            this.lcDescr.Location = new Point(8, 34);
             this.lcDescr.Text = "Description";
             // teDescr
-            this.teDescr.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.teDescr.Location = new System.Drawing.Point(80, 34);
+            this.teDescr.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.teDescr.Location = new Point(110, 34);
             this.teDescr.Name = "teDescr";
-            this.teDescr.Size = new System.Drawing.Size(210, 20);
+            this.teDescr.Size = new Size(180, 20);
             // xtcShape
-            this.xtcShape.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.xtcShape.Name = "xtcShape";
-            this.xtcShape.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] { this.xtpParams, this.xtpFormulae, this.xtpStrctrlElmnts });
+            this.xtcShape.Dock = DockStyle.Fill;
+            this.xtcShape.TabPages.AddRange(new XtraTabPage[] { this.xtpParams, this.xtpFormulae, this.xtpStrctrlElmnts });
             // xtpParams
             this.xtpParams.Controls.Add(this.xgParams);
-            this.xtpParams.Name = "xtpParams";
             this.xtpParams.Text = "Parameters";
             // xtpFormulae
             this.xtpFormulae.Controls.Add(this.xgFormulae);
-            this.xtpFormulae.Name = "xtpFormulae";
             this.xtpFormulae.Text = "Formulae";
             // xtpStrctrlElmnts
             this.xtpStrctrlElmnts.Controls.Add(this.xgStrctrlElmnts);
-            this.xtpStrctrlElmnts.Name = "xtpStrctrlElmnts";
             this.xtpStrctrlElmnts.Text = "Structural elements";
             // xgParams
-            this.xgParams.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgParams.Dock = DockStyle.Fill;
             this.xgParams.MainView = this.xgvParams;
             this.xgParams.Name = "xgParams";
-            this.xgParams.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvParams });
             // xgvParams
-            this.xgvParams.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcSPCode, this.gcSPType, this.gcSPDefaultValue });
+            this.xgvParams.Columns.AddRange(new GridColumn[] { this.gcSPCode, this.gcSPType, this.gcSPDefaultValue });
             this.xgvParams.GridControl = this.xgParams;
-            this.xgvParams.Name = "xgvParams";
-            this.xgvParams.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            this.xgvParams.OptionsView.ShowGroupPanel = false;
+            this.xgvParams.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
             // gcSPCode
             this.gcSPCode.Caption = "Code";
             this.gcSPCode.FieldName = "SPCode";
@@ -239,16 +224,13 @@ namespace bralaTo
             this.gcSPDefaultValue.VisibleIndex = 2;
             this.gcSPDefaultValue.Width = 80;
             // xgFormulae
-            this.xgFormulae.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgFormulae.Dock = DockStyle.Fill;
             this.xgFormulae.MainView = this.xgvFormulae;
             this.xgFormulae.Name = "xgFormulae";
-            this.xgFormulae.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvFormulae });
             // xgvFormulae
-            this.xgvFormulae.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcSFCode, this.gcSFDescr, this.gcSFFormula });
+            this.xgvFormulae.Columns.AddRange(new GridColumn[] { this.gcSFCode, this.gcSFDescr, this.gcSFFormula });
             this.xgvFormulae.GridControl = this.xgFormulae;
-            this.xgvFormulae.Name = "xgvFormulae";
-            this.xgvFormulae.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            this.xgvFormulae.OptionsView.ShowGroupPanel = false;
+            this.xgvFormulae.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
             // gcSFCode
             this.gcSFCode.Caption = "Code";
             this.gcSFCode.FieldName = "SFCode";
@@ -268,16 +250,13 @@ namespace bralaTo
             this.gcSFFormula.VisibleIndex = 2;
             this.gcSFFormula.Width = 120;
             // xgStrctrlElmnts
-            this.xgStrctrlElmnts.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgStrctrlElmnts.Dock = DockStyle.Fill;
             this.xgStrctrlElmnts.MainView = this.xgvStrctrlElmnts;
             this.xgStrctrlElmnts.Name = "xgStrctrlElmnts";
-            this.xgStrctrlElmnts.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvStrctrlElmnts });
             // xgvStrctrlElmnts
-            this.xgvStrctrlElmnts.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcUsed, this.gcSECode, this.gcSEDescr });
+            this.xgvStrctrlElmnts.Columns.AddRange(new GridColumn[] { this.gcUsed, this.gcSECode, this.gcSEDescr });
             this.xgvStrctrlElmnts.GridControl = this.xgStrctrlElmnts;
-            this.xgvStrctrlElmnts.Name = "xgvStrctrlElmnts";
-            this.xgvStrctrlElmnts.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None;
-            this.xgvStrctrlElmnts.OptionsView.ShowGroupPanel = false;
+            this.xgvStrctrlElmnts.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
             // gcUsed
             this.gcUsed.Caption = "Used";
             this.gcUsed.FieldName = "Used";

@@ -1,6 +1,12 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
 
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using ILVSLib;
 
 namespace bralaTo
@@ -65,91 +71,72 @@ namespace bralaTo
 
         #region Designer
 
-        private DevExpress.XtraEditors.PanelControl panelControl1;
-        private DevExpress.XtraEditors.SimpleButton sbCancel;
-        private DevExpress.XtraEditors.SimpleButton sbOK;
-        private DevExpress.XtraEditors.SimpleButton sbNew;
-        private DevExpress.XtraEditors.SimpleButton sbEdit;
-        private DevExpress.XtraEditors.SimpleButton sbDelete;
-        private DevExpress.XtraGrid.GridControl xgShapes;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvShapes;
-        private DevExpress.XtraGrid.Columns.GridColumn gcShpCode;
-        private DevExpress.XtraGrid.Columns.GridColumn gcShpDescr;
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        private PanelControl panelControl1;
+        private SimpleButton sbCancel;
+        private SimpleButton sbOK;
+        private SimpleButton sbNew;
+        private SimpleButton sbEdit;
+        private SimpleButton sbDelete;
+        private GridControl xgShapes;
+        private GridView xgvShapes;
+        private GridColumn gcShpCode;
+        private GridColumn gcShpDescr;
 
         private void InitializeComponent()
         {
-            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
-            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
-            this.sbNew = new DevExpress.XtraEditors.SimpleButton();
-            this.sbEdit = new DevExpress.XtraEditors.SimpleButton();
-            this.sbDelete = new DevExpress.XtraEditors.SimpleButton();
-            this.xgShapes = new DevExpress.XtraGrid.GridControl();
-            this.xgvShapes = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcShpCode = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcShpDescr = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl1 = new PanelControl();
+            this.sbCancel = new SimpleButton();
+            this.sbOK = new SimpleButton();
+            this.sbNew = new SimpleButton();
+            this.sbEdit = new SimpleButton();
+            this.sbDelete = new SimpleButton();
+            this.xgShapes = new GridControl();
+            this.xgvShapes = new GridView();
+            this.gcShpCode = new GridColumn();
+            this.gcShpDescr = new GridColumn();
             this.SuspendLayout();
             // panelControl1
-            this.panelControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.sbCancel, this.sbOK, this.sbNew, this.sbEdit, this.sbDelete });
-            this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(362, 70);
+            this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK, this.sbNew, this.sbEdit, this.sbDelete });
+            this.panelControl1.Dock = DockStyle.Bottom;
+            this.panelControl1.Size = new Size(362, 70);
             // sbCancel
-            this.sbCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.sbCancel.Location = new System.Drawing.Point(275, 40);
+            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbCancel.DialogResult = DialogResult.Cancel;
+            this.sbCancel.Location = new Point(275, 38);
             this.sbCancel.Name = "sbCancel";
-            this.sbCancel.Size = new System.Drawing.Size(75, 23);
             this.sbCancel.Text = "Ακύρωση";
             // sbOK
-            this.sbOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.sbOK.Location = new System.Drawing.Point(194, 40);
+            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbOK.DialogResult = DialogResult.OK;
+            this.sbOK.Location = new Point(194, 38);
             this.sbOK.Name = "sbOK";
-            this.sbOK.Size = new System.Drawing.Size(75, 23);
             this.sbOK.Text = "Αποθήκευση";
             // sbNew
-            this.sbNew.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbNew.Location = new System.Drawing.Point(12, 6);
+            this.sbNew.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbNew.Location = new Point(12, 6);
             this.sbNew.Name = "sbNew";
-            this.sbNew.Size = new System.Drawing.Size(75, 23);
             this.sbNew.Text = "New";
-            this.sbNew.Click += new System.EventHandler(this.sbNew_Click);
+            this.sbNew.Click += new EventHandler(this.sbNew_Click);
             // sbEdit
-            this.sbEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbEdit.Location = new System.Drawing.Point(93, 6);
+            this.sbEdit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbEdit.Location = new Point(93, 6);
             this.sbEdit.Name = "sbEdit";
-            this.sbEdit.Size = new System.Drawing.Size(75, 23);
             this.sbEdit.Text = "Edit";
-            this.sbEdit.Click += new System.EventHandler(this.sbEdit_Click);
+            this.sbEdit.Click += new EventHandler(this.sbEdit_Click);
             // sbDelete
-            this.sbDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.sbDelete.Location = new System.Drawing.Point(174, 6);
+            this.sbDelete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.sbDelete.Location = new Point(174, 6);
             this.sbDelete.Name = "sbDelete";
-            this.sbDelete.Size = new System.Drawing.Size(75, 23);
             this.sbDelete.Text = "Delete";
-            this.sbDelete.Click += new System.EventHandler(this.sbDelete_Click);
+            this.sbDelete.Click += new EventHandler(this.sbDelete_Click);
             // xgShapes
-            this.xgShapes.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgShapes.Dock = DockStyle.Fill;
             this.xgShapes.MainView = this.xgvShapes;
             this.xgShapes.Name = "xgShapes";
-            this.xgShapes.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvShapes });
             // xgvShapes
-            this.xgvShapes.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcShpCode, this.gcShpDescr });
+            this.xgvShapes.Columns.AddRange(new GridColumn[] { this.gcShpCode, this.gcShpDescr });
             this.xgvShapes.GridControl = this.xgShapes;
-            this.xgvShapes.Name = "xgvShapes";
-            this.xgvShapes.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.None;
-            this.xgvShapes.OptionsView.ShowGroupPanel = false;
+            this.xgvShapes.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
             // gcShpCode
             this.gcShpCode.Caption = "Code";
             this.gcShpCode.FieldName = "ShpCode";
@@ -163,16 +150,13 @@ namespace bralaTo
             this.gcShpDescr.VisibleIndex = 1;
             this.gcShpDescr.Width = 200;
             // LibShapesFrm
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(362, 400);
-            this.Controls.Add(this.xgShapes);
-            this.Controls.Add(this.panelControl1);
+            this.ClientSize = new Size(362, 400);
+            this.Controls.AddRange(new Control[] { this.xgShapes, this.panelControl1 });
             this.Name = "LibShapesFrm";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "LibShapesFrm";
-            this.Load += new System.EventHandler(this.LibShapesFrm_Load);
+            this.Load += new EventHandler(this.LibShapesFrm_Load);
             this.ResumeLayout(false);
         }
 

@@ -1,5 +1,11 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using ILVSLib;
 
 namespace bralaTo
@@ -30,64 +36,48 @@ namespace bralaTo
 
         #region Designer
 
-        private DevExpress.XtraEditors.PanelControl panelControl1;
-        private DevExpress.XtraEditors.SimpleButton sbCancel;
-        private DevExpress.XtraEditors.SimpleButton sbOK;
-        private DevExpress.XtraGrid.GridControl xgUnitAliases;
-        private DevExpress.XtraGrid.Views.Grid.GridView xgvUnitAliases;
-        private DevExpress.XtraGrid.Columns.GridColumn gcAlias;
-        private DevExpress.XtraGrid.Columns.GridColumn gcUnit;
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
+        private PanelControl panelControl1;
+        private SimpleButton sbCancel;
+        private SimpleButton sbOK;
+        private GridControl xgUnitAliases;
+        private GridView xgvUnitAliases;
+        private GridColumn gcAlias;
+        private GridColumn gcUnit;
 
         private void InitializeComponent()
         {
-            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
-            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
-            this.xgUnitAliases = new DevExpress.XtraGrid.GridControl();
-            this.xgvUnitAliases = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.gcAlias = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gcUnit = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl1 = new PanelControl();
+            this.sbCancel = new SimpleButton();
+            this.sbOK = new SimpleButton();
+            this.xgUnitAliases = new GridControl();
+            this.xgvUnitAliases = new GridView();
+            this.gcAlias = new GridColumn();
+            this.gcUnit = new GridColumn();
             this.SuspendLayout();
             // panelControl1
-            this.panelControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.sbCancel, this.sbOK });
-            this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(362, 37);
+            this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
+            this.panelControl1.Dock = DockStyle.Bottom;
+            this.panelControl1.Size = new Size(362, 37);
             // sbCancel
-            this.sbCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.sbCancel.Location = new System.Drawing.Point(275, 6);
+            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbCancel.DialogResult = DialogResult.Cancel;
+            this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
-            this.sbCancel.Size = new System.Drawing.Size(75, 23);
             this.sbCancel.Text = "Ακύρωση";
             // sbOK
-            this.sbOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.sbOK.Location = new System.Drawing.Point(194, 6);
+            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.sbOK.DialogResult = DialogResult.OK;
+            this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
-            this.sbOK.Size = new System.Drawing.Size(75, 23);
             this.sbOK.Text = "Αποθήκευση";
             // xgUnitAliases
-            this.xgUnitAliases.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xgUnitAliases.Dock = DockStyle.Fill;
             this.xgUnitAliases.MainView = this.xgvUnitAliases;
             this.xgUnitAliases.Name = "xgUnitAliases";
-            this.xgUnitAliases.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { this.xgvUnitAliases });
             // xgvUnitAliases
-            this.xgvUnitAliases.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { this.gcAlias, this.gcUnit });
+            this.xgvUnitAliases.Columns.AddRange(new GridColumn[] { this.gcAlias, this.gcUnit });
             this.xgvUnitAliases.GridControl = this.xgUnitAliases;
-            this.xgvUnitAliases.Name = "xgvUnitAliases";
-            this.xgvUnitAliases.OptionsView.NewItemRowPosition = DevExpress.XtraGrid.Views.Grid.NewItemRowPosition.Bottom;
-            this.xgvUnitAliases.OptionsView.ShowGroupPanel = false;
+            this.xgvUnitAliases.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
             // gcAlias
             this.gcAlias.Caption = "Alias";
             this.gcAlias.FieldName = "UAAlias";
@@ -101,16 +91,13 @@ namespace bralaTo
             this.gcUnit.VisibleIndex = 1;
             this.gcUnit.Width = 108;
             // LibUnitAliasesFrm
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(362, 495);
-            this.Controls.Add(this.xgUnitAliases);
-            this.Controls.Add(this.panelControl1);
+            this.ClientSize = new Size(362, 495);
+            this.Controls.AddRange(new Control[] { this.xgUnitAliases, this.panelControl1 });
             this.Name = "LibUnitAliasesFrm";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "LibUnitAliasesFrm";
-            this.Load += new System.EventHandler(this.LibUnitAliasesFrm_Load);
+            this.Load += new EventHandler(this.LibUnitAliasesFrm_Load);
             this.ResumeLayout(false);
         }
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
@@ -26,22 +27,28 @@ namespace DevExpress.XtraGrid
 
     public class GridEmbeddedNavigator { public NavigatorButtons Buttons { get; } = new NavigatorButtons(); }
 
+    /// <summary>
+    /// Shows the rows of its DataView in an unbound DataGridView and writes the user's edits back:
+    /// a row typed in the new-item row becomes a new DataRow when the user leaves it.
+    /// </summary>
     public class GridControl : UserControl, ISupportInitialize
     {
-        internal readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, AutoGenerateColumns = false };
+        internal readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill };
         internal bool ReadOnly;
+        object m_DataSource;
+        bool m_Syncing;
 
         public GridControl()
         {
             Controls.Add(Grid);
             Grid.Leave += (s, e) => CommitRow();
-        }
-
-        /// <summary>Commits the row being typed, as the grid does when it loses the focus.</summary>
-        internal void CommitRow()
-        {
-            Grid.EndEdit();
-            if (Grid.DataSource != null) Grid.BindingContext[Grid.DataSource].EndCurrentEdit();
+            Grid.RowValidated += (s, e) => AddRow(Grid.Rows[e.RowIndex]);
+            Grid.CellValueChanged += (s, e) =>
+            {
+                if (!m_Syncing && e.RowIndex >= 0 && Grid.Rows[e.RowIndex].Tag is DataRow row)
+                    Sync(() => row[Grid.Columns[e.ColumnIndex].Name] = Value(row.Table, Grid.Columns[e.ColumnIndex].Name, Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+            };
+            Grid.UserDeletingRow += (s, e) => { if (e.Row.Tag is DataRow row) Sync(row.Delete); };
         }
 
         public BaseView MainView { get; set; }
@@ -52,11 +59,61 @@ namespace DevExpress.XtraGrid
 
         public object DataSource
         {
-            get { return Grid.DataSource; }
-            set { Grid.DataSource = value; (MainView as GridView)?.Bind(); }
+            get { return m_DataSource; }
+            set
+            {
+                if (View != null) View.ListChanged -= View_ListChanged;
+                m_DataSource = value;
+                if (View != null) View.ListChanged += View_ListChanged;
+                (MainView as GridView)?.Bind();
+            }
         }
 
-        internal DataView View { get { return Grid.DataSource as DataView ?? (Grid.DataSource as DataTable)?.DefaultView; } }
+        internal DataView View { get { return m_DataSource as DataView ?? (m_DataSource as DataTable)?.DefaultView; } }
+
+        void View_ListChanged(object sender, ListChangedEventArgs e) { if (!m_Syncing) Fill(); }
+
+        void Sync(Action action)
+        {
+            m_Syncing = true;
+            try { action(); }
+            finally { m_Syncing = false; }
+        }
+
+        static object Value(DataTable table, string column, object value)
+        {
+            if (value == null || value is string s && s.Trim() == "") return DBNull.Value;
+            return Convert.ChangeType(value, table.Columns[column].DataType, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Shows the view's rows, in the view's order.</summary>
+        internal void Fill()
+        {
+            Grid.Rows.Clear();
+            if (View == null) return;
+            foreach (DataRowView rv in View)
+            {
+                int i = Grid.Rows.Add(Grid.Columns.Cast<DataGridViewColumn>().Select(c => rv[c.Name] == DBNull.Value ? null : rv[c.Name]).ToArray());
+                Grid.Rows[i].Tag = rv.Row;
+            }
+        }
+
+        /// <summary>A typed row that has no DataRow yet becomes one (TableNewRow handlers run first).</summary>
+        void AddRow(DataGridViewRow gridRow)
+        {
+            if (m_Syncing || View == null || gridRow.IsNewRow || gridRow.Tag != null || gridRow.Cells.Cast<DataGridViewCell>().All(c => c.Value == null)) return;
+            DataRow row = View.Table.NewRow();
+            foreach (DataGridViewColumn c in Grid.Columns) if (gridRow.Cells[c.Index].Value != null) row[c.Name] = Value(View.Table, c.Name, gridRow.Cells[c.Index].Value);
+            Sync(() => View.Table.Rows.Add(row));
+            gridRow.Tag = row;
+        }
+
+        /// <summary>Commits the row being typed, as the grid does when it loses the focus.</summary>
+        internal void CommitRow()
+        {
+            Grid.EndEdit();
+            foreach (DataGridViewRow gridRow in Grid.Rows) AddRow(gridRow);
+        }
 
         internal void SetReadOnly(bool readOnly)
         {
@@ -111,7 +168,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void UpdateCurrentRow() { GridControl.CommitRow(); }
 
-        public DataRow GetFocusedDataRow() { return (GridControl.Grid.CurrentRow?.DataBoundItem as DataRowView)?.Row; }
+        public DataRow GetFocusedDataRow() { return GridControl.Grid.CurrentRow?.Tag as DataRow; }
 
         /// <summary>Builds the grid's columns from the visible GridColumns and applies the sort.</summary>
         internal void Bind()
@@ -124,13 +181,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 bool check = view != null && view.Table.Columns.Contains(column.FieldName) && view.Table.Columns[column.FieldName].DataType == typeof(bool);
                 DataGridViewColumn gc = check ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                 gc.Name = column.FieldName;
-                gc.DataPropertyName = column.FieldName;
                 gc.HeaderText = column.Caption;
                 gc.Width = column.Width;
                 grid.Columns.Add(gc);
             }
             grid.AllowUserToAddRows = OptionsView.NewItemRowPosition == NewItemRowPosition.Bottom && !GridControl.ReadOnly;
             ApplySort();
+            GridControl.Fill();
         }
 
         internal void ApplySort()
