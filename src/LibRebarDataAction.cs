@@ -36,7 +36,7 @@ namespace bralaTo
 
         public override DataItem[] ActionItems
         {
-            get { return new DataItem[] { HostServices.DataItem.StrctrlElmnts, HostServices.DataItem.RebarTypes }; }
+            get { return new DataItem[] { HostServices.DataItem.RebarTypes, HostServices.DataItem.StrctrlElmnts }; }
         }
 
         /// <summary>
