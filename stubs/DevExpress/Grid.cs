@@ -48,7 +48,16 @@ namespace DevExpress.XtraGrid
                 if (!m_Syncing && e.RowIndex >= 0 && Grid.Rows[e.RowIndex].Tag is DataRow row)
                     Sync(() => row[Grid.Columns[e.ColumnIndex].Name] = Value(row.Table, Grid.Columns[e.ColumnIndex].Name, Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
             };
-            Grid.UserDeletingRow += (s, e) => { if (e.Row.Tag is DataRow row) Sync(row.Delete); };
+            Grid.AllowUserToDeleteRows = false;
+            Grid.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode != Keys.Delete || ReadOnly || Grid.IsCurrentCellInEditMode) return;
+                foreach (DataGridViewRow gridRow in Grid.SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToList())
+                {
+                    if (gridRow.Tag is DataRow row) Sync(row.Delete);
+                    Grid.Rows.Remove(gridRow);
+                }
+            };
         }
 
         public BaseView MainView { get; set; }
@@ -104,7 +113,11 @@ namespace DevExpress.XtraGrid
             if (m_Syncing || View == null || gridRow.IsNewRow || gridRow.Tag != null || gridRow.Cells.Cast<DataGridViewCell>().All(c => c.Value == null)) return;
             DataRow row = View.Table.NewRow();
             foreach (DataGridViewColumn c in Grid.Columns) if (gridRow.Cells[c.Index].Value != null) row[c.Name] = Value(View.Table, c.Name, gridRow.Cells[c.Index].Value);
-            Sync(() => View.Table.Rows.Add(row));
+            Sync(() =>
+            {
+                View.Table.Rows.Add(row);
+                foreach (DataGridViewColumn c in Grid.Columns) gridRow.Cells[c.Index].Value = row[c.Name] == DBNull.Value ? null : row[c.Name];
+            });
             gridRow.Tag = row;
         }
 
@@ -119,7 +132,6 @@ namespace DevExpress.XtraGrid
         {
             ReadOnly = readOnly;
             Grid.ReadOnly = readOnly;
-            Grid.AllowUserToDeleteRows = !readOnly;
             (MainView as GridView)?.Bind();
         }
 
