@@ -43,11 +43,13 @@ namespace bralaTo
             this.m_ShapeDS = ExnAppServices.Lib.LoadShapes(new List<Guid> { shpId });
             DataTable shapes = this.m_ShapeDS.Tables[LibNames.alcLIBShapes];
             if (shapes.Rows.Count == 0)
-                shapes.Rows.Add(this.m_Shape = shapes.NewRow());
+            {
+                this.m_Shape = shapes.NewRow();
+                this.m_Shape["ShpId"] = Guid.NewGuid();
+                shapes.Rows.Add(this.m_Shape);
+            }
             else
                 this.m_Shape = shapes.Rows[0];
-            if (shpId == Guid.Empty)
-                this.m_Shape["ShpId"] = Guid.NewGuid();
 
             // Each new parameter and formula gets its own id and belongs to this shape.
             this.ShapeParams.TableNewRow += (s, e) => { e.Row["SPId"] = Guid.NewGuid(); e.Row["ShpId"] = this.m_Shape["ShpId"]; };

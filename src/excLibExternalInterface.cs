@@ -518,9 +518,10 @@ namespace bralaTo
                                 vdText txt = bririzoLibExt.GetFigureByAlcId(this.LibShpDoc, figRel.FigHandleId) as vdText;
                                 if (txt != null)
                                     {
-                                    string code = txt.TextString;
-                                    // The label text is cut at "=" so a label reading "A=..." is
-                                    // matched against parameter code "A".
+                                    // The label's code is kept in its ShapeParam property, since
+                                    // its text holds the value; it is cut at "=" so "A=..."
+                                    // is matched against parameter code "A".
+                                    string code = txt.GetXPropStr("ShapeParam");
                                     code = ilStandardLIB.StrUpToToken(ref code, "=");
                                     if (code == libShpParam.Code)
                                         {
@@ -568,12 +569,10 @@ namespace bralaTo
                         txt.SetXProp("ShapeParam", v);
                         }
 
-                    if (txt.TextString ==  prm.Code)
+                    if (v ==  prm.Code)
                         {
-                        // A text entity is matched only while its text is still exactly the
-                        // parameter code, so once a value is written over it later calls no longer
-                        // find it by code; the original code is kept in the ShapeParam extended
-                        // property, recorded the first time the entity is seen.
+                        // A text entity is matched by the code in its ShapeParam extended property,
+                        // so it is found again after a value has been written over its text.
                         txt.TextString = txt.GetXPropStr("ShapeParamHidden") == "1" ? "" : ilLIB.Num2View(prm.Value.ToString());
                         txt.UpdateEx();
                         }

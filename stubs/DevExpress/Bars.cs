@@ -53,7 +53,12 @@ namespace DevExpress.XtraBars
             ToolStripItem link = inMenu ? (ToolStripItem)new ToolStripMenuItem(Caption) : new ToolStripButton(Caption);
             link.Name = Name;
             link.Enabled = Enabled;
-            link.Click += (s, e) => OnClick();
+            // The strip lets go of the mouse first, so a command that waits for clicks gets them all.
+            link.Click += (s, e) =>
+            {
+                if (link.Owner != null) link.Owner.Capture = false;
+                OnClick();
+            };
             m_Links.Add(link);
             return link;
         }

@@ -45,8 +45,11 @@ namespace DevExpress.XtraGrid
             Grid.RowValidated += (s, e) => AddRow(Grid.Rows[e.RowIndex]);
             Grid.CellValueChanged += (s, e) =>
             {
-                if (!m_Syncing && e.RowIndex >= 0 && Grid.Rows[e.RowIndex].Tag is DataRow row)
+                if (m_Syncing || e.RowIndex < 0) return;
+                if (Grid.Rows[e.RowIndex].Tag is DataRow row)
                     Sync(() => row[Grid.Columns[e.ColumnIndex].Name] = Value(row.Table, Grid.Columns[e.ColumnIndex].Name, Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+                else
+                    AddRow(Grid.Rows[e.RowIndex], true);
             };
             Grid.AllowUserToDeleteRows = false;
             Grid.KeyDown += (s, e) =>
@@ -107,12 +110,14 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>A typed row that has no DataRow yet becomes one (TableNewRow handlers run first).</summary>
-        void AddRow(DataGridViewRow gridRow)
+        /// <summary>A typed row that has no DataRow yet becomes one (TableNewRow handlers run first);
+        /// whenValid waits until its key is filled.</summary>
+        void AddRow(DataGridViewRow gridRow, bool whenValid = false)
         {
             if (m_Syncing || View == null || gridRow.IsNewRow || gridRow.Tag != null || gridRow.Cells.Cast<DataGridViewCell>().All(c => c.Value == null)) return;
             DataRow row = View.Table.NewRow();
             foreach (DataGridViewColumn c in Grid.Columns) if (gridRow.Cells[c.Index].Value != null) row[c.Name] = Value(View.Table, c.Name, gridRow.Cells[c.Index].Value);
+            if (whenValid && row.Table.PrimaryKey.Any(c => row[c] == DBNull.Value)) return;
             Sync(() =>
             {
                 View.Table.Rows.Add(row);

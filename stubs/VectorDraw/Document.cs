@@ -258,6 +258,7 @@ namespace VectorDraw.Professional.Control
         protected override void OnMouseMove(MouseEventArgs e)
         {
             ActiveDocument.CursorPos = ToWorld(e.Location);
+            Invalidate();
             base.OnMouseMove(e);
         }
 

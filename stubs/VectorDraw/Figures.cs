@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
@@ -280,25 +279,19 @@ namespace VectorDraw.Professional.vdFigures
             get { return new[] { new gPoint(InsertionPoint.x - Width / 2, InsertionPoint.y - Height / 2), new gPoint(InsertionPoint.x + Width / 2, InsertionPoint.y + Height / 2) }; }
         }
 
-        /// <summary>Hit when the point lies in the text's box (centred on the insertion point), turned by its rotation.</summary>
+        /// <summary>Hit when the point lies in the text's box, centred on the insertion point.</summary>
         internal override bool HitTest(gPoint p, double tolerance)
         {
-            double dx = p.x - InsertionPoint.x, dy = p.y - InsertionPoint.y;
-            double u = dx * Math.Cos(Rotation) + dy * Math.Sin(Rotation), v = -dx * Math.Sin(Rotation) + dy * Math.Cos(Rotation);
-            return Math.Abs(u) <= Width / 2 + tolerance && Math.Abs(v) <= Height / 2 + tolerance;
+            return Math.Abs(p.x - InsertionPoint.x) <= Width / 2 + tolerance && Math.Abs(p.y - InsertionPoint.y) <= Height / 2 + tolerance;
         }
 
+        /// <summary>A plain string centred on the insertion point.</summary>
         internal override void Draw(Graphics g, Func<gPoint, PointF> map, double scale, Pen pen)
         {
             if (string.IsNullOrEmpty(TextString)) return;
-            PointF at = map(InsertionPoint);
-            GraphicsState state = g.Save();
-            g.TranslateTransform(at.X, at.Y);
-            g.RotateTransform((float)(-Rotation * 180 / Math.PI));
             using (Font font = new Font(FontFamily.GenericSansSerif, (float)Math.Max(6, Height * scale), GraphicsUnit.Pixel))
             using (Brush brush = new SolidBrush(pen.Color))
-                g.DrawString(TextString, font, brush, 0, 0, new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
-            g.Restore(state);
+                g.DrawString(TextString, font, brush, map(InsertionPoint), new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center });
         }
 
         protected override void WriteProps(XElement e)
