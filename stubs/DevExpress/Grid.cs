@@ -101,13 +101,12 @@ namespace DevExpress.XtraGrid
         /// <summary>Shows the view's rows, in the view's order.</summary>
         internal void Fill()
         {
-            Grid.Rows.Clear();
-            if (View == null) return;
-            foreach (DataRowView rv in View)
+            Sync(() =>
             {
-                int i = Grid.Rows.Add(Grid.Columns.Cast<DataGridViewColumn>().Select(c => rv[c.Name] == DBNull.Value ? null : rv[c.Name]).ToArray());
-                Grid.Rows[i].Tag = rv.Row;
-            }
+                Grid.Rows.Clear();
+                foreach (DataRowView rv in View?.Cast<DataRowView>() ?? Enumerable.Empty<DataRowView>())
+                    Grid.Rows[Grid.Rows.Add(Grid.Columns.Cast<DataGridViewColumn>().Select(c => rv[c.Name] == DBNull.Value ? null : rv[c.Name]).ToArray())].Tag = rv.Row;
+            });
         }
 
         /// <summary>A typed row that has no DataRow yet becomes one (TableNewRow handlers run first);

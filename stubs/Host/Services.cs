@@ -50,7 +50,7 @@ namespace HostServices
             { DataItem.QUANTITIES, LibNames.alcLIBMeasurements },
         };
         static readonly string[] ShapeTables = { LibNames.alcLIBShapes, LibNames.alcLIBShapeParams, LibNames.alcLIBShapeFormulae, LibNames.alcLIBShapesInStrctrlElmnts };
-        static readonly Dictionary<DataItem, Guid> Locks = new Dictionary<DataItem, Guid>();
+        readonly Dictionary<DataItem, Guid> Locks = new Dictionary<DataItem, Guid>();
 
         readonly string m_File;
         readonly DataSet m_Store = new DataSet();

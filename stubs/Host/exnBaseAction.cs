@@ -41,8 +41,8 @@ namespace exnLib
 
         public void WarnIfDataNotEditable()
         {
-            if (!DataLocked)
-                MessageBox.Show(ILStandardLIB.ilStandardLIB.RsrcMngr.rsrcGetMessage("DataNotEditable"), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            string message = ILStandardLIB.ilStandardLIB.RsrcMngr.rsrcGetMessage("DataNotEditable");
+            if (!DataLocked) MessageBox.Show(message, message, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
     }
 
