@@ -122,105 +122,73 @@ namespace bralaTo
             this.gcFuncDescr = new GridColumn();
             this.gcFunc = new GridColumn();
             this.SuspendLayout();
-            // panelControl1
             this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
             this.panelControl1.Dock = DockStyle.Bottom;
             this.panelControl1.Size = new Size(362, 37);
-            // sbCancel
-            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbCancel.DialogResult = DialogResult.Cancel;
             this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
             this.sbCancel.Text = "Ακύρωση";
-            // sbOK
-            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbOK.DialogResult = DialogResult.OK;
             this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
             this.sbOK.Text = "Αποθήκευση";
             this.sbOK.Click += new EventHandler(this.sbOK_Click);
-            // pcHeader
             this.pcHeader.Controls.AddRange(new Control[] { this.lcCode, this.teCode, this.lcDescr, this.teDescr });
             this.pcHeader.Dock = DockStyle.Top;
             this.pcHeader.Size = new Size(300, 62);
-            // lcCode
             this.lcCode.Location = new Point(8, 8);
             this.lcCode.Text = "Code";
-            // teCode
-            this.teCode.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.teCode.Location = new Point(110, 8);
             this.teCode.Name = "teCode";
             this.teCode.Size = new Size(180, 20);
-            // lcDescr
             this.lcDescr.Location = new Point(8, 34);
             this.lcDescr.Text = "Description";
-            // teDescr
-            this.teDescr.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.teDescr.Location = new Point(110, 34);
             this.teDescr.Name = "teDescr";
             this.teDescr.Size = new Size(180, 20);
-            // xtcMeasurement
             this.xtcMeasurement.Dock = DockStyle.Fill;
             this.xtcMeasurement.TabPages.AddRange(new XtraTabPage[] { this.xtpParams, this.xtpFuncs });
-            // xtpParams
             this.xtpParams.Controls.Add(this.xgParams);
             this.xtpParams.Text = "Parameters";
-            // xtpFuncs
             this.xtpFuncs.Controls.Add(this.xgFuncs);
             this.xtpFuncs.Text = "Functions";
-            // xgParams
             this.xgParams.Dock = DockStyle.Fill;
             this.xgParams.MainView = this.xgvParams;
             this.xgParams.Name = "xgParams";
-            // xgvParams
             this.xgvParams.Columns.AddRange(new GridColumn[] { this.gcCode, this.gcDescr, this.gcValue, this.gcGetValueInDrawing });
             this.xgvParams.GridControl = this.xgParams;
             this.xgvParams.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcCode
             this.gcCode.Caption = "Code";
             this.gcCode.FieldName = "Code";
-            this.gcCode.Visible = true;
             this.gcCode.VisibleIndex = 0;
             this.gcCode.Width = 70;
-            // gcDescr
             this.gcDescr.Caption = "Description";
             this.gcDescr.FieldName = "Descr";
-            this.gcDescr.Visible = true;
             this.gcDescr.VisibleIndex = 1;
             this.gcDescr.Width = 130;
-            // gcValue
             this.gcValue.Caption = "Value";
             this.gcValue.FieldName = "Value";
-            this.gcValue.Visible = true;
             this.gcValue.VisibleIndex = 2;
             this.gcValue.Width = 60;
-            // gcGetValueInDrawing
             this.gcGetValueInDrawing.Caption = "In drawing";
             this.gcGetValueInDrawing.FieldName = "GetValueInDrawing";
-            this.gcGetValueInDrawing.Visible = true;
             this.gcGetValueInDrawing.VisibleIndex = 3;
             this.gcGetValueInDrawing.Width = 60;
-            // xgFuncs
             this.xgFuncs.Dock = DockStyle.Fill;
             this.xgFuncs.MainView = this.xgvFuncs;
             this.xgFuncs.Name = "xgFuncs";
-            // xgvFuncs
             this.xgvFuncs.Columns.AddRange(new GridColumn[] { this.gcFuncDescr, this.gcFunc });
             this.xgvFuncs.GridControl = this.xgFuncs;
             this.xgvFuncs.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcFuncDescr
             this.gcFuncDescr.Caption = "Description";
             this.gcFuncDescr.FieldName = "Descr";
-            this.gcFuncDescr.Visible = true;
             this.gcFuncDescr.VisibleIndex = 0;
             this.gcFuncDescr.Width = 130;
-            // gcFunc
             this.gcFunc.Caption = "Function";
             this.gcFunc.FieldName = "Func";
-            this.gcFunc.Visible = true;
             this.gcFunc.VisibleIndex = 1;
             this.gcFunc.Width = 190;
-            // LibMeasurementFrm
             this.ClientSize = new Size(362, 495);
             this.Controls.AddRange(new Control[] { this.xtcMeasurement, this.pcHeader, this.panelControl1 });
             this.Name = "LibMeasurementFrm";

@@ -74,67 +74,47 @@ namespace bralaTo
             this.gcMSRMNTCode = new GridColumn();
             this.gcMSRMNTDescr = new GridColumn();
             this.SuspendLayout();
-            // panelControl1
             this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK, this.sbNew, this.sbEdit, this.sbDuplicate, this.sbDelete });
             this.panelControl1.Dock = DockStyle.Bottom;
             this.panelControl1.Size = new Size(362, 70);
-            // sbCancel
-            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbCancel.DialogResult = DialogResult.Cancel;
             this.sbCancel.Location = new Point(275, 38);
             this.sbCancel.Name = "sbCancel";
             this.sbCancel.Text = "Ακύρωση";
-            // sbOK
-            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbOK.DialogResult = DialogResult.OK;
             this.sbOK.Location = new Point(194, 38);
             this.sbOK.Name = "sbOK";
             this.sbOK.Text = "Αποθήκευση";
-            // sbNew
-            this.sbNew.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbNew.Location = new Point(12, 6);
             this.sbNew.Name = "sbNew";
             this.sbNew.Text = "New";
             this.sbNew.Click += new EventHandler(this.sbNew_Click);
-            // sbEdit
-            this.sbEdit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbEdit.Location = new Point(93, 6);
             this.sbEdit.Name = "sbEdit";
             this.sbEdit.Text = "Edit";
             this.sbEdit.Click += new EventHandler(this.sbEdit_Click);
-            // sbDuplicate
-            this.sbDuplicate.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbDuplicate.Location = new Point(174, 6);
             this.sbDuplicate.Name = "sbDuplicate";
             this.sbDuplicate.Text = "Duplicate";
             this.sbDuplicate.Click += new EventHandler(this.sbDuplicate_Click);
-            // sbDelete
-            this.sbDelete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbDelete.Location = new Point(255, 6);
             this.sbDelete.Name = "sbDelete";
             this.sbDelete.Text = "Delete";
             this.sbDelete.Click += new EventHandler(this.sbDelete_Click);
-            // xgMeasurements
             this.xgMeasurements.Dock = DockStyle.Fill;
             this.xgMeasurements.MainView = this.xgvMeasurements;
             this.xgMeasurements.Name = "xgMeasurements";
-            // xgvMeasurements
             this.xgvMeasurements.Columns.AddRange(new GridColumn[] { this.gcMSRMNTCode, this.gcMSRMNTDescr });
             this.xgvMeasurements.GridControl = this.xgMeasurements;
             this.xgvMeasurements.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
-            // gcMSRMNTCode
             this.gcMSRMNTCode.Caption = "Code";
             this.gcMSRMNTCode.FieldName = "MSRMNTCode";
-            this.gcMSRMNTCode.Visible = true;
             this.gcMSRMNTCode.VisibleIndex = 0;
             this.gcMSRMNTCode.Width = 120;
-            // gcMSRMNTDescr
             this.gcMSRMNTDescr.Caption = "Description";
             this.gcMSRMNTDescr.FieldName = "MSRMNTDescr";
-            this.gcMSRMNTDescr.Visible = true;
             this.gcMSRMNTDescr.VisibleIndex = 1;
             this.gcMSRMNTDescr.Width = 200;
-            // LibMeasurementsFrm
             this.ClientSize = new Size(362, 400);
             this.Controls.AddRange(new Control[] { this.xgMeasurements, this.panelControl1 });
             this.Name = "LibMeasurementsFrm";

@@ -59,55 +59,39 @@ namespace bralaTo
             this.gcDescr = new GridColumn();
             this.gcValue = new GridColumn();
             this.SuspendLayout();
-            // panelControl1
             this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
             this.panelControl1.Dock = DockStyle.Bottom;
             this.panelControl1.Size = new Size(362, 37);
-            // sbCancel
-            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbCancel.DialogResult = DialogResult.Cancel;
             this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
             this.sbCancel.Text = "Ακύρωση";
-            // sbOK
-            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbOK.DialogResult = DialogResult.OK;
             this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
             this.sbOK.Text = "Αποθήκευση";
-            // xgParams
             this.xgParams.Dock = DockStyle.Fill;
             this.xgParams.MainView = this.xgvParams;
             this.xgParams.Name = "xgParams";
-            // xgvParams
             this.xgvParams.Columns.AddRange(new GridColumn[] { this.gcNo, this.gcCode, this.gcDescr, this.gcValue });
             this.xgvParams.GridControl = this.xgParams;
             this.xgvParams.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcNo
             this.gcNo.Caption = "No";
             this.gcNo.FieldName = "MPNo";
-            this.gcNo.Visible = true;
             this.gcNo.VisibleIndex = 0;
             this.gcNo.Width = 40;
-            // gcCode
             this.gcCode.Caption = "Code";
             this.gcCode.FieldName = "MPCode";
-            this.gcCode.Visible = true;
             this.gcCode.VisibleIndex = 1;
             this.gcCode.Width = 80;
-            // gcDescr
             this.gcDescr.Caption = "Description";
             this.gcDescr.FieldName = "MPDescr";
-            this.gcDescr.Visible = true;
             this.gcDescr.VisibleIndex = 2;
             this.gcDescr.Width = 130;
-            // gcValue
             this.gcValue.Caption = "Value";
             this.gcValue.FieldName = "MPValue";
-            this.gcValue.Visible = true;
             this.gcValue.VisibleIndex = 3;
             this.gcValue.Width = 60;
-            // LibMeasurementsParamsFrm
             this.ClientSize = new Size(362, 495);
             this.Controls.AddRange(new Control[] { this.xgParams, this.panelControl1 });
             this.Name = "LibMeasurementsParamsFrm";

@@ -71,72 +71,51 @@ namespace bralaTo
             this.gcSECode = new GridColumn();
             this.gcSEDescr = new GridColumn();
             this.SuspendLayout();
-            // panelControl1
             this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
             this.panelControl1.Dock = DockStyle.Bottom;
             this.panelControl1.Size = new Size(362, 37);
-            // sbCancel
-            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbCancel.DialogResult = DialogResult.Cancel;
             this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
             this.sbCancel.Text = "Ακύρωση";
-            // sbOK
-            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbOK.DialogResult = DialogResult.OK;
             this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
             this.sbOK.Text = "Αποθήκευση";
-            // xtcRebarData
             this.xtcRebarData.Dock = DockStyle.Fill;
             this.xtcRebarData.TabPages.AddRange(new XtraTabPage[] { this.xtpRebarTypes, this.xtpStrctrlElmnts });
-            // xtpRebarTypes
             this.xtpRebarTypes.Controls.Add(this.xgRebarTypes);
             this.xtpRebarTypes.Text = "Rebar types";
-            // xtpStrctrlElmnts
             this.xtpStrctrlElmnts.Controls.Add(this.xgStrctrlElmnts);
             this.xtpStrctrlElmnts.Text = "Structural elements";
-            // xgRebarTypes
             this.xgRebarTypes.Dock = DockStyle.Fill;
             this.xgRebarTypes.MainView = this.xgvRebarTypes;
             this.xgRebarTypes.Name = "xgRebarTypes";
-            // xgvRebarTypes
             this.xgvRebarTypes.Columns.AddRange(new GridColumn[] { this.gcRTCode, this.gcRTDescr });
             this.xgvRebarTypes.GridControl = this.xgRebarTypes;
             this.xgvRebarTypes.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcRTCode
             this.gcRTCode.Caption = "Code";
             this.gcRTCode.FieldName = "RTCode";
-            this.gcRTCode.Visible = true;
             this.gcRTCode.VisibleIndex = 0;
             this.gcRTCode.Width = 120;
-            // gcRTDescr
             this.gcRTDescr.Caption = "Description";
             this.gcRTDescr.FieldName = "RTDescr";
-            this.gcRTDescr.Visible = true;
             this.gcRTDescr.VisibleIndex = 1;
             this.gcRTDescr.Width = 180;
-            // xgStrctrlElmnts
             this.xgStrctrlElmnts.Dock = DockStyle.Fill;
             this.xgStrctrlElmnts.MainView = this.xgvStrctrlElmnts;
             this.xgStrctrlElmnts.Name = "xgStrctrlElmnts";
-            // xgvStrctrlElmnts
             this.xgvStrctrlElmnts.Columns.AddRange(new GridColumn[] { this.gcSECode, this.gcSEDescr });
             this.xgvStrctrlElmnts.GridControl = this.xgStrctrlElmnts;
             this.xgvStrctrlElmnts.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcSECode
             this.gcSECode.Caption = "Code";
             this.gcSECode.FieldName = "SECode";
-            this.gcSECode.Visible = true;
             this.gcSECode.VisibleIndex = 0;
             this.gcSECode.Width = 120;
-            // gcSEDescr
             this.gcSEDescr.Caption = "Description";
             this.gcSEDescr.FieldName = "SEDescr";
-            this.gcSEDescr.Visible = true;
             this.gcSEDescr.VisibleIndex = 1;
             this.gcSEDescr.Width = 180;
-            // LibRebarDataFrm
             this.ClientSize = new Size(362, 495);
             this.Controls.AddRange(new Control[] { this.xtcRebarData, this.panelControl1 });
             this.Name = "LibRebarDataFrm";

@@ -167,114 +167,79 @@ namespace bralaTo
             this.gcSECode = new GridColumn();
             this.gcSEDescr = new GridColumn();
             this.SuspendLayout();
-            // pcHeader
             this.pcHeader.Controls.AddRange(new Control[] { this.lcCode, this.teCode, this.lcDescr, this.teDescr });
             this.pcHeader.Dock = DockStyle.Top;
             this.pcHeader.Size = new Size(300, 62);
-            // lcCode
             this.lcCode.Location = new Point(8, 8);
             this.lcCode.Text = "Code";
-            // teCode
-            this.teCode.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.teCode.Location = new Point(110, 8);
             this.teCode.Name = "teCode";
             this.teCode.Size = new Size(180, 20);
-            // lcDescr
             this.lcDescr.Location = new Point(8, 34);
             this.lcDescr.Text = "Description";
-            // teDescr
-            this.teDescr.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.teDescr.Location = new Point(110, 34);
             this.teDescr.Name = "teDescr";
             this.teDescr.Size = new Size(180, 20);
-            // xtcShape
             this.xtcShape.Dock = DockStyle.Fill;
             this.xtcShape.TabPages.AddRange(new XtraTabPage[] { this.xtpParams, this.xtpFormulae, this.xtpStrctrlElmnts });
-            // xtpParams
             this.xtpParams.Controls.Add(this.xgParams);
             this.xtpParams.Text = "Parameters";
-            // xtpFormulae
             this.xtpFormulae.Controls.Add(this.xgFormulae);
             this.xtpFormulae.Text = "Formulae";
-            // xtpStrctrlElmnts
             this.xtpStrctrlElmnts.Controls.Add(this.xgStrctrlElmnts);
             this.xtpStrctrlElmnts.Text = "Structural elements";
-            // xgParams
             this.xgParams.Dock = DockStyle.Fill;
             this.xgParams.MainView = this.xgvParams;
             this.xgParams.Name = "xgParams";
-            // xgvParams
             this.xgvParams.Columns.AddRange(new GridColumn[] { this.gcSPCode, this.gcSPType, this.gcSPDefaultValue });
             this.xgvParams.GridControl = this.xgParams;
             this.xgvParams.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcSPCode
             this.gcSPCode.Caption = "Code";
             this.gcSPCode.FieldName = "SPCode";
-            this.gcSPCode.Visible = true;
             this.gcSPCode.VisibleIndex = 0;
             this.gcSPCode.Width = 70;
-            // gcSPType
             this.gcSPType.Caption = "Type";
             this.gcSPType.FieldName = "SPType";
-            this.gcSPType.Visible = true;
             this.gcSPType.VisibleIndex = 1;
             this.gcSPType.Width = 50;
-            // gcSPDefaultValue
             this.gcSPDefaultValue.Caption = "Default value";
             this.gcSPDefaultValue.FieldName = "SPDefaultValue";
-            this.gcSPDefaultValue.Visible = true;
             this.gcSPDefaultValue.VisibleIndex = 2;
             this.gcSPDefaultValue.Width = 80;
-            // xgFormulae
             this.xgFormulae.Dock = DockStyle.Fill;
             this.xgFormulae.MainView = this.xgvFormulae;
             this.xgFormulae.Name = "xgFormulae";
-            // xgvFormulae
             this.xgvFormulae.Columns.AddRange(new GridColumn[] { this.gcSFCode, this.gcSFDescr, this.gcSFFormula });
             this.xgvFormulae.GridControl = this.xgFormulae;
             this.xgvFormulae.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcSFCode
             this.gcSFCode.Caption = "Code";
             this.gcSFCode.FieldName = "SFCode";
-            this.gcSFCode.Visible = true;
             this.gcSFCode.VisibleIndex = 0;
             this.gcSFCode.Width = 60;
-            // gcSFDescr
             this.gcSFDescr.Caption = "Description";
             this.gcSFDescr.FieldName = "SFDescr";
-            this.gcSFDescr.Visible = true;
             this.gcSFDescr.VisibleIndex = 1;
             this.gcSFDescr.Width = 100;
-            // gcSFFormula
             this.gcSFFormula.Caption = "Formula";
             this.gcSFFormula.FieldName = "SFFormula";
-            this.gcSFFormula.Visible = true;
             this.gcSFFormula.VisibleIndex = 2;
             this.gcSFFormula.Width = 120;
-            // xgStrctrlElmnts
             this.xgStrctrlElmnts.Dock = DockStyle.Fill;
             this.xgStrctrlElmnts.MainView = this.xgvStrctrlElmnts;
             this.xgStrctrlElmnts.Name = "xgStrctrlElmnts";
-            // xgvStrctrlElmnts
             this.xgvStrctrlElmnts.Columns.AddRange(new GridColumn[] { this.gcUsed, this.gcSECode, this.gcSEDescr });
             this.xgvStrctrlElmnts.GridControl = this.xgStrctrlElmnts;
             this.xgvStrctrlElmnts.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
-            // gcUsed
             this.gcUsed.Caption = "Used";
             this.gcUsed.FieldName = "Used";
-            this.gcUsed.Visible = true;
             this.gcUsed.VisibleIndex = 0;
             this.gcUsed.Width = 40;
-            // gcSECode
             this.gcSECode.Caption = "Code";
             this.gcSECode.FieldName = "SECode";
-            this.gcSECode.Visible = true;
             this.gcSECode.VisibleIndex = 1;
             this.gcSECode.Width = 80;
-            // gcSEDescr
             this.gcSEDescr.Caption = "Description";
             this.gcSEDescr.FieldName = "SEDescr";
-            this.gcSEDescr.Visible = true;
             this.gcSEDescr.VisibleIndex = 2;
             this.gcSEDescr.Width = 150;
             // LibShapeCtrl

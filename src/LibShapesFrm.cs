@@ -95,61 +95,43 @@ namespace bralaTo
             this.gcShpCode = new GridColumn();
             this.gcShpDescr = new GridColumn();
             this.SuspendLayout();
-            // panelControl1
             this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK, this.sbNew, this.sbEdit, this.sbDelete });
             this.panelControl1.Dock = DockStyle.Bottom;
             this.panelControl1.Size = new Size(362, 70);
-            // sbCancel
-            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbCancel.DialogResult = DialogResult.Cancel;
             this.sbCancel.Location = new Point(275, 38);
             this.sbCancel.Name = "sbCancel";
             this.sbCancel.Text = "Ακύρωση";
-            // sbOK
-            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbOK.DialogResult = DialogResult.OK;
             this.sbOK.Location = new Point(194, 38);
             this.sbOK.Name = "sbOK";
             this.sbOK.Text = "Αποθήκευση";
-            // sbNew
-            this.sbNew.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbNew.Location = new Point(12, 6);
             this.sbNew.Name = "sbNew";
             this.sbNew.Text = "New";
             this.sbNew.Click += new EventHandler(this.sbNew_Click);
-            // sbEdit
-            this.sbEdit.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbEdit.Location = new Point(93, 6);
             this.sbEdit.Name = "sbEdit";
             this.sbEdit.Text = "Edit";
             this.sbEdit.Click += new EventHandler(this.sbEdit_Click);
-            // sbDelete
-            this.sbDelete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.sbDelete.Location = new Point(174, 6);
             this.sbDelete.Name = "sbDelete";
             this.sbDelete.Text = "Delete";
             this.sbDelete.Click += new EventHandler(this.sbDelete_Click);
-            // xgShapes
             this.xgShapes.Dock = DockStyle.Fill;
             this.xgShapes.MainView = this.xgvShapes;
             this.xgShapes.Name = "xgShapes";
-            // xgvShapes
             this.xgvShapes.Columns.AddRange(new GridColumn[] { this.gcShpCode, this.gcShpDescr });
             this.xgvShapes.GridControl = this.xgShapes;
             this.xgvShapes.OptionsView.NewItemRowPosition = NewItemRowPosition.None;
-            // gcShpCode
             this.gcShpCode.Caption = "Code";
             this.gcShpCode.FieldName = "ShpCode";
-            this.gcShpCode.Visible = true;
             this.gcShpCode.VisibleIndex = 0;
             this.gcShpCode.Width = 120;
-            // gcShpDescr
             this.gcShpDescr.Caption = "Description";
             this.gcShpDescr.FieldName = "ShpDescr";
-            this.gcShpDescr.Visible = true;
             this.gcShpDescr.VisibleIndex = 1;
             this.gcShpDescr.Width = 200;
-            // LibShapesFrm
             this.ClientSize = new Size(362, 400);
             this.Controls.AddRange(new Control[] { this.xgShapes, this.panelControl1 });
             this.Name = "LibShapesFrm";

@@ -54,43 +54,31 @@ namespace bralaTo
             this.gcAlias = new GridColumn();
             this.gcUnit = new GridColumn();
             this.SuspendLayout();
-            // panelControl1
             this.panelControl1.Controls.AddRange(new Control[] { this.sbCancel, this.sbOK });
             this.panelControl1.Dock = DockStyle.Bottom;
             this.panelControl1.Size = new Size(362, 37);
-            // sbCancel
-            this.sbCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbCancel.DialogResult = DialogResult.Cancel;
             this.sbCancel.Location = new Point(275, 6);
             this.sbCancel.Name = "sbCancel";
             this.sbCancel.Text = "Ακύρωση";
-            // sbOK
-            this.sbOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.sbOK.DialogResult = DialogResult.OK;
             this.sbOK.Location = new Point(194, 6);
             this.sbOK.Name = "sbOK";
             this.sbOK.Text = "Αποθήκευση";
-            // xgUnitAliases
             this.xgUnitAliases.Dock = DockStyle.Fill;
             this.xgUnitAliases.MainView = this.xgvUnitAliases;
             this.xgUnitAliases.Name = "xgUnitAliases";
-            // xgvUnitAliases
             this.xgvUnitAliases.Columns.AddRange(new GridColumn[] { this.gcAlias, this.gcUnit });
             this.xgvUnitAliases.GridControl = this.xgUnitAliases;
             this.xgvUnitAliases.OptionsView.NewItemRowPosition = NewItemRowPosition.Bottom;
-            // gcAlias
             this.gcAlias.Caption = "Alias";
             this.gcAlias.FieldName = "UAAlias";
-            this.gcAlias.Visible = true;
             this.gcAlias.VisibleIndex = 0;
             this.gcAlias.Width = 159;
-            // gcUnit
             this.gcUnit.Caption = "Unit";
             this.gcUnit.FieldName = "UAUnit";
-            this.gcUnit.Visible = true;
             this.gcUnit.VisibleIndex = 1;
             this.gcUnit.Width = 108;
-            // LibUnitAliasesFrm
             this.ClientSize = new Size(362, 495);
             this.Controls.AddRange(new Control[] { this.xgUnitAliases, this.panelControl1 });
             this.Name = "LibUnitAliasesFrm";

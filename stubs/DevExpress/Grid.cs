@@ -226,8 +226,13 @@ namespace DevExpress.XtraGrid.Columns
         public string Caption { get; set; }
         public string FieldName { get; set; }
         public string Name { get; set; }
-        public bool Visible { get; set; }
-        public int VisibleIndex { get; set; }
+        public int VisibleIndex { get; set; } = -1;
+
+        public bool Visible
+        {
+            get { return VisibleIndex >= 0; }
+            set { VisibleIndex = value ? Math.Max(VisibleIndex, 0) : -1; }
+        }
         public int Width { get; set; } = 75;
 
         public ColumnSortOrder SortOrder

@@ -138,72 +138,31 @@ namespace VectorDraw.Professional.vdFigures
 {
     using VectorDraw.Professional.vdPrimaries;
 
-    /// <summary>A figure made of straight segments through its outline points.</summary>
+    /// <summary>A figure made of straight segments through its points.</summary>
     public abstract class vdCurve : vdFigure
     {
         protected vdCurve(vdDocument document) : base(document) { }
 
-        internal abstract List<gPoint> Outline { get; }
-        internal override IEnumerable<gPoint> BoundPoints { get { return Outline; } }
+        internal readonly List<gPoint> Points = new List<gPoint>();
+        internal override IEnumerable<gPoint> BoundPoints { get { return Points; } }
 
         public bool PointOnCurve(gPoint p, bool extend) { return HitTest(p, 1e-9); }
 
         internal override bool HitTest(gPoint p, double tolerance)
         {
-            List<gPoint> pts = Outline;
-            for (int i = 0; i < pts.Count - 1; i++)
-                if (p.ClosestOnSegment(pts[i], pts[i + 1]).Distance2D(p) <= tolerance) return true;
+            for (int i = 0; i < Points.Count - 1; i++)
+                if (p.ClosestOnSegment(Points[i], Points[i + 1]).Distance2D(p) <= tolerance) return true;
             return false;
         }
 
         internal override void Draw(Graphics g, Func<gPoint, PointF> map, double scale, Pen pen)
         {
-            if (Outline.Count > 1) g.DrawLines(pen, Outline.Select(map).ToArray());
-        }
-    }
-
-    public class vdPolyline : vdCurve
-    {
-        public vdPolyline(vdDocument document) : base(document) { }
-
-        public List<gPoint> VertexList { get; } = new List<gPoint>();
-        public VectorDraw.Geometry.Matrix ECSMatrix { get; } = new VectorDraw.Geometry.Matrix();
-        internal override List<gPoint> Outline { get { return VertexList; } }
-
-        public gPoint getClosestPointTo(gPoint p)
-        {
-            gPoint best = null;
-            for (int i = 0; i < VertexList.Count - 1; i++)
-            {
-                gPoint c = p.ClosestOnSegment(VertexList[i], VertexList[i + 1]);
-                if (best == null || c.Distance2D(p) < best.Distance2D(p)) best = c;
-            }
-            return best;
-        }
-
-        public vdCurve GetFigureAtSegmentIndex(int i)
-        {
-            if (i < 0 || i >= VertexList.Count - 1) return null;
-            vdPolyline segment = new vdPolyline(Document);
-            segment.VertexList.AddRange(new[] { VertexList[i], VertexList[i + 1] });
-            return segment;
-        }
-
-        /// <summary>True when the vertices run clockwise (shoelace area below zero).</summary>
-        public bool IsClockwise()
-        {
-            double area = 0;
-            for (int i = 0; i < VertexList.Count; i++)
-            {
-                gPoint a = VertexList[i], b = VertexList[(i + 1) % VertexList.Count];
-                area += a.x * b.y - b.x * a.y;
-            }
-            return area < 0;
+            if (Points.Count > 1) g.DrawLines(pen, Points.Select(map).ToArray());
         }
 
         protected override void WriteProps(XElement e)
         {
-            e.Add(new XAttribute("points", string.Join(";", VertexList.Select(p => Str(p.x) + "," + Str(p.y)))));
+            e.Add(new XAttribute("points", string.Join(";", Points.Select(p => Str(p.x) + "," + Str(p.y)))));
         }
 
         protected override void ReadProps(XElement e)
@@ -211,45 +170,47 @@ namespace VectorDraw.Professional.vdFigures
             foreach (string s in ((string)e.Attribute("points")).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] xy = s.Split(',');
-                VertexList.Add(new gPoint(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture)));
+                Points.Add(new gPoint(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture)));
             }
         }
     }
 
+    public class vdPolyline : vdCurve
+    {
+        public vdPolyline(vdDocument document) : base(document) { }
+
+        public List<gPoint> VertexList { get { return Points; } }
+        public VectorDraw.Geometry.Matrix ECSMatrix { get; } = new VectorDraw.Geometry.Matrix();
+
+        public gPoint getClosestPointTo(gPoint p)
+        {
+            return Points.Take(Points.Count - 1).Select((a, i) => p.ClosestOnSegment(a, Points[i + 1])).OrderBy(c => c.Distance2D(p)).FirstOrDefault();
+        }
+
+        public vdCurve GetFigureAtSegmentIndex(int i)
+        {
+            if (i < 0 || i >= Points.Count - 1) return null;
+            vdPolyline segment = new vdPolyline(Document);
+            segment.Points.AddRange(new[] { Points[i], Points[i + 1] });
+            return segment;
+        }
+
+        /// <summary>True when the vertices run clockwise (shoelace area below zero).</summary>
+        public bool IsClockwise()
+        {
+            return Points.Select((a, i) => a.x * Points[(i + 1) % Points.Count].y - Points[(i + 1) % Points.Count].x * a.y).Sum() < 0;
+        }
+    }
+
+    /// <summary>A rectangle, kept as its closed outline.</summary>
     public class vdRect : vdCurve
     {
         internal vdRect(vdDocument document) : base(document) { }
 
         public vdRect(vdDocument document, gPoint corner, double width, double height, double rotation) : base(document)
         {
-            InsertionPoint = corner;
-            Width = width;
-            Height = height;
-        }
-
-        public gPoint InsertionPoint { get; set; }
-        public double Width { get; set; }
-        public double Height { get; set; }
-
-        internal override List<gPoint> Outline
-        {
-            get
-            {
-                double x = InsertionPoint.x, y = InsertionPoint.y;
-                return new List<gPoint> { new gPoint(x, y), new gPoint(x + Width, y), new gPoint(x + Width, y + Height), new gPoint(x, y + Height), new gPoint(x, y) };
-            }
-        }
-
-        protected override void WriteProps(XElement e)
-        {
-            e.Add(new XAttribute("x", Str(InsertionPoint.x)), new XAttribute("y", Str(InsertionPoint.y)), new XAttribute("w", Str(Width)), new XAttribute("h", Str(Height)));
-        }
-
-        protected override void ReadProps(XElement e)
-        {
-            InsertionPoint = new gPoint(Num(e, "x"), Num(e, "y"));
-            Width = Num(e, "w");
-            Height = Num(e, "h");
+            double x = corner.x, y = corner.y;
+            Points.AddRange(new[] { new gPoint(x, y), new gPoint(x + width, y), new gPoint(x + width, y + height), new gPoint(x, y + height), new gPoint(x, y) });
         }
     }
 
@@ -297,7 +258,7 @@ namespace VectorDraw.Professional.vdFigures
         protected override void WriteProps(XElement e)
         {
             e.Add(new XAttribute("text", TextString ?? ""), new XAttribute("x", Str(InsertionPoint.x)), new XAttribute("y", Str(InsertionPoint.y)),
-                new XAttribute("h", Str(Height)), new XAttribute("rot", Str(Rotation)), new XAttribute("hj", HorJustify), new XAttribute("vj", VerJustify));
+                new XAttribute("h", Str(Height)), new XAttribute("rot", Str(Rotation)));
         }
 
         protected override void ReadProps(XElement e)
@@ -306,8 +267,6 @@ namespace VectorDraw.Professional.vdFigures
             InsertionPoint = new gPoint(Num(e, "x"), Num(e, "y"));
             Height = Num(e, "h");
             Rotation = Num(e, "rot");
-            HorJustify = (VdConstHorJust)Enum.Parse(typeof(VdConstHorJust), (string)e.Attribute("hj"));
-            VerJustify = (VdConstVerJust)Enum.Parse(typeof(VdConstVerJust), (string)e.Attribute("vj"));
         }
     }
 }

@@ -38,18 +38,11 @@ namespace VectorDraw.Geometry
         }
     }
 
-    /// <summary>A 2D affine matrix: x' = a x + b y + c, y' = d x + e y + f.</summary>
+    /// <summary>The identity: the figures here lie in the drawing's plane.</summary>
     public class Matrix
     {
-        double a = 1, b, c, d, e = 1, f;
-
-        public Matrix GetInvertion()
-        {
-            double det = a * e - b * d;
-            return new Matrix { a = e / det, b = -b / det, d = -d / det, e = a / det, c = (b * f - e * c) / det, f = (d * c - a * f) / det };
-        }
-
-        public gPoint Transform(gPoint p) { return new gPoint(a * p.x + b * p.y + c, d * p.x + e * p.y + f, p.z); }
+        public Matrix GetInvertion() { return new Matrix(); }
+        public gPoint Transform(gPoint p) { return new gPoint(p.x, p.y, p.z); }
     }
 
     public static class Globals
