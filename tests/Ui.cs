@@ -43,15 +43,12 @@ namespace bralaTo.Tests
                 if (f != null && seen.Add(f))
                 {
                     var script = scripts.FirstOrDefault(x => f.GetType().Name == x.form || f.Text.Contains(x.form)).script;
-                    f.BeginInvoke((Action)(() =>
+                    try { (script ?? (x => throw new Exception("unexpected form " + f.GetType().Name + " " + f.Text)))(f); }
+                    catch (Exception ex)
                     {
-                        try { (script ?? (x => throw new Exception("unexpected form " + f.GetType().Name + " " + f.Text)))(f); }
-                        catch (Exception ex)
-                        {
-                            error = error ?? ex;
-                            foreach (Form o in Application.OpenForms.Cast<Form>().Where(o => o.Modal).ToList()) o.DialogResult = DialogResult.Abort;
-                        }
-                    }));
+                        error = error ?? ex;
+                        foreach (Form o in Application.OpenForms.Cast<Form>().Where(o => o.Modal).ToList()) o.DialogResult = DialogResult.Abort;
+                    }
                 }
             };
             Application.Idle += idle;

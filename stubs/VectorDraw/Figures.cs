@@ -41,7 +41,6 @@ namespace VectorDraw.Professional.vdPrimaries
             if (!Document.BeforeModify(this, "Deleted", true)) return false;
             Deleted = true;
             Document.ActiveLayOut.Entities.Remove(this);
-            Document.Selection.Remove(this);
             Document.AfterModify(this, "Deleted");
             return true;
         }
