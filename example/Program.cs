@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using bralaTo;
 using exnLib;
 using exnLib.exnServices;
-using HostServices;
 using ILVSLib;
 using ILVSLib.Notifications;
 
@@ -21,7 +20,7 @@ static class Program
             Console.Error.WriteLine("usage: LibraryHost WORKFILE JOB [ARG ...]");
             return 2;
         }
-        ExnAppServices.InstanceServices = new Services(args[0]);
+        ExnAppServices.InstanceServices = new HostServices.Services(args[0]);
         NotificationsManager.NotificationReceived += m => Console.WriteLine("Notification: " + m.Code);
         Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
         Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Host error", MessageBoxButtons.OK, MessageBoxIcon.Error);

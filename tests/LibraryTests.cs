@@ -1,41 +1,29 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using exnLib.exnServices;
 using DevExpress.XtraTab;
-using ILVSLib.Notifications;
 using Xunit;
 
 namespace bralaTo.Tests
 {
     public class LibraryTests
     {
-        static List<LibraryNotificationCode> Notices(Action job)
-        {
-            var notices = new List<LibraryNotificationCode>();
-            Action<LibraryNotificationMessage> h = m => notices.Add(m.Code);
-            NotificationsManager.NotificationReceived += h;
-            try { job(); }
-            finally { NotificationsManager.NotificationReceived -= h; }
-            return notices;
-        }
-
         [Fact]
         public void RebarSizes_RowTypedOnImperialTabIsSavedAsImperial()
         {
             string file = Ui.NewWorkFile();
-            var notices = Notices(() => Ui.Run(() => new LibRebarSizesAction(null).PerformAction(null), ("LibRebarSizesFrm", f =>
+            int notices = Ui.Notices(() => Ui.Run(() => new LibRebarSizesAction(null).PerformAction(null), ("LibRebarSizesFrm", f =>
             {
-                Assert.Equal(new[] { "Φ8", "Φ10", "Φ12", "Φ16" }, Ui.Grid(f, "xgRebarSizesMetric").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
-                Assert.Equal(new[] { "#3", "#4", "#5" }, Ui.Grid(f, "xgRebarSizesImperial").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+                Assert.Equal(new[] { "Φ8", "Φ10", "Φ12" }, Ui.Grid(f, "xgRebarSizesMetric").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
+                Assert.Equal(new[] { "#3", "#4" }, Ui.Grid(f, "xgRebarSizesImperial").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
                 Ui.Get<XtraTabControl>(f, "xtcRebarSizes").SelectedTab = Ui.Get<XtraTabPage>(f, "xtpImperial");
                 Ui.TypeRow(Ui.Grid(f, "xgRebarSizesImperial"), "#6", "1.502");
                 Ui.Click(f, "sbOK");
             })));
             Assert.Equal(2, Ui.Table(file, "alcLIBRebarSizes").Select("RSCode = '#6'").Single()["RSUnitType"]);
-            Assert.Equal(LibraryNotificationCode.DataChanged, Assert.Single(notices));
+            Assert.Equal(1, notices);
         }
 
         [Fact]
@@ -82,15 +70,15 @@ namespace bralaTo.Tests
                 Ui.TypeRow(grid, "millimetre", "mm");
                 Ui.Select(grid, r => (string)r.Cells[0].Value == "feet");
                 grid.Rows[grid.CurrentRow.Index].Selected = true;
-                grid.GetType().GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                Ui.Invoke(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             };
             Ui.Run(() => new LibUnitAliasesAction(null).PerformAction(null), ("LibUnitAliasesFrm", f => { edit(f); Ui.Click(f, "sbCancel"); }));
             Assert.Equal(8, Ui.Table(file, "alcLIBUnitAliases").Rows.Count);
-            var notices = Notices(() => Ui.Run(() => new LibUnitAliasesAction(null).PerformAction(null), ("LibUnitAliasesFrm", f => { edit(f); Ui.Click(f, "sbOK"); })));
+            int notices = Ui.Notices(() => Ui.Run(() => new LibUnitAliasesAction(null).PerformAction(null), ("LibUnitAliasesFrm", f => { edit(f); Ui.Click(f, "sbOK"); })));
             var aliases = Ui.Table(file, "alcLIBUnitAliases").Rows.Cast<DataRow>().Select(r => (string)r["UAAlias"]).ToList();
             Assert.Contains("millimetre", aliases);
             Assert.DoesNotContain("feet", aliases);
-            Assert.Single(notices);
+            Assert.Equal(1, notices);
         }
 
         [Fact]

@@ -58,6 +58,16 @@ namespace bralaTo.Tests
             if (error != null) throw new Exception("script failed", error);
         }
 
+        public static int Notices(Action job)
+        {
+            int count = 0;
+            Action<ILVSLib.Notifications.LibraryNotificationMessage> h = m => count++;
+            ILVSLib.Notifications.NotificationsManager.NotificationReceived += h;
+            try { job(); }
+            finally { ILVSLib.Notifications.NotificationsManager.NotificationReceived -= h; }
+            return count;
+        }
+
         public static T Get<T>(Control root, string name) where T : Control { return (T)root.Controls.Find(name, true).Single(); }
 
         public static void Click(Control root, string button) { Get<Button>(root, button).PerformClick(); }
@@ -102,7 +112,7 @@ namespace bralaTo.Tests
 
         public static void Enter(VectorDrawBaseControl canvas) { Invoke(canvas, "OnKeyDown", new KeyEventArgs(Keys.Enter)); }
 
-        static void Invoke(Control c, string method, EventArgs e)
+        public static void Invoke(Control c, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }

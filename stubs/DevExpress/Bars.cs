@@ -21,8 +21,7 @@ namespace DevExpress.XtraBars
 
     public class BarShortcut
     {
-        public BarShortcut(Keys key) { Key = key; }
-        public Keys Key { get; }
+        public BarShortcut(Keys key) { }
     }
 
     public class BarItem : Component
@@ -94,7 +93,7 @@ namespace DevExpress.XtraBars
         }
     }
 
-    /// <summary>A drop-down item: raises GetItemData as it opens; BarMngr fills its sub-items.</summary>
+    // A drop-down item: raises GetItemData as it opens; BarMngr fills its sub-items.
     public class BarSubItem : BarItem
     {
         internal readonly List<BarItem> SubItems = new List<BarItem>();

@@ -27,10 +27,7 @@ namespace DevExpress.XtraGrid
 
     public class GridEmbeddedNavigator { public NavigatorButtons Buttons { get; } = new NavigatorButtons(); }
 
-    /// <summary>
-    /// Shows the rows of its DataView in an unbound DataGridView and writes the user's edits back:
-    /// a row typed in the new-item row becomes a new DataRow when the user leaves it.
-    /// </summary>
+    // Shows its DataView's rows in an unbound DataGridView and writes the user's edits back.
     public class GridControl : UserControl, ISupportInitialize
     {
         internal readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill };
@@ -63,7 +60,13 @@ namespace DevExpress.XtraGrid
             };
         }
 
-        public BaseView MainView { get; set; }
+        BaseView m_MainView;
+
+        public BaseView MainView
+        {
+            get { return m_MainView; }
+            set { m_MainView = value; value.GridControl = this; }
+        }
         public List<RepositoryItem> RepositoryItems { get; } = new List<RepositoryItem>();
         public List<BaseView> ViewCollection { get; } = new List<BaseView>();
         public bool UseEmbeddedNavigator { get; set; }
@@ -98,7 +101,6 @@ namespace DevExpress.XtraGrid
             return Convert.ChangeType(value, table.Columns[column].DataType, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Shows the view's rows, in the view's order.</summary>
         internal void Fill()
         {
             Sync(() =>
@@ -109,8 +111,7 @@ namespace DevExpress.XtraGrid
             });
         }
 
-        /// <summary>A typed row that has no DataRow yet becomes one (TableNewRow handlers run first);
-        /// whenValid waits until its key is filled.</summary>
+        // A typed row becomes a DataRow (TableNewRow runs first); whenValid waits for its key.
         void AddRow(DataGridViewRow gridRow, bool whenValid = false)
         {
             if (m_Syncing || View == null || gridRow.IsNewRow || gridRow.Tag != null || gridRow.Cells.Cast<DataGridViewCell>().All(c => c.Value == null)) return;
@@ -125,7 +126,7 @@ namespace DevExpress.XtraGrid
             gridRow.Tag = row;
         }
 
-        /// <summary>Commits the row being typed, as the grid does when it loses the focus.</summary>
+        // Commits the row being typed, as the grid does when it loses the focus.
         internal void CommitRow()
         {
             Grid.EndEdit();
@@ -186,7 +187,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public DataRow GetFocusedDataRow() { return GridControl.Grid.CurrentRow?.Tag as DataRow; }
 
-        /// <summary>Builds the grid's columns from the visible GridColumns and applies the sort.</summary>
         internal void Bind()
         {
             DataGridView grid = GridControl.Grid;

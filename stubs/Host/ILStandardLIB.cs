@@ -13,7 +13,6 @@ namespace ILStandardLIB
             public static string rsrcGetMessage(string key) { return key; }
         }
 
-        /// <summary>Returns the text before token and leaves the text after it in s.</summary>
         public static string StrUpToToken(ref string s, string token)
         {
             int i = s.IndexOf(token, StringComparison.Ordinal);
@@ -30,7 +29,7 @@ namespace ILStandardLIB
             { "m", 1 }, { "cm", 0.01 }, { "mm", 0.001 }, { "in", 0.0254 }, { "ft", 0.3048 },
         };
 
-        /// <summary>The factor that turns a value in unit from into unit to; both are resolved through the alias table.</summary>
+        // The factor that turns a value in unit from into unit to; both are resolved through the alias table.
         public static double UnitToUnitCoef(DataTable aliases, string from, string to)
         {
             return Metres[Resolve(aliases, from)] / Metres[Resolve(aliases, to)];

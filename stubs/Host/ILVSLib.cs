@@ -67,7 +67,7 @@ namespace ILVSLib
     {
         public static void AssignDataSource(GridControl grid, object dataSource) { grid.DataSource = dataSource; }
 
-        /// <summary>Read-only makes the grids read-only and disables the OK buttons.</summary>
+        // Read-only makes the grids read-only and disables the OK buttons.
         internal static void ApplyReadOnly(Control root, bool readOnly)
         {
             if (!readOnly) return;
@@ -90,7 +90,7 @@ namespace ILVSLib
 
     public static class BarMngr
     {
-        /// <summary>Each "Caption=…;Tag=…" entry becomes a sub-item that raises handler.</summary>
+        // Each "Caption=…;Tag=…" entry becomes a sub-item that raises handler.
         public static void FillDropDown(BarSubItem subItem, List<string> entries, ItemClickEventHandler handler)
         {
             subItem.SubItems.Clear();
@@ -121,7 +121,6 @@ namespace ILVSLib
             ilUIUtils.ApplyReadOnly(this, FrmIsReadOnly);
         }
 
-        /// <summary>Makes the form at least the given part of the screen.</summary>
         public void AdjustScreenSize(double part)
         {
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
@@ -129,7 +128,6 @@ namespace ILVSLib
         }
     }
 
-    /// <summary>The base of the host's library controls.</summary>
     public class ilUserCtrl : UserControl
     {
         public Form AssociatedForm { get; set; }
@@ -144,7 +142,7 @@ namespace ILVSLib
         }
     }
 
-    /// <summary>The host's drawing form: bars, a split panel and a drawing control; Save-and-close runs DoChecks, StoreDrawing, then closes with OK.</summary>
+    // The host's drawing form: bars, a split panel and a drawing control; Save-and-close runs DoChecks, StoreDrawing, then closes with OK.
     public class DrawingFrm : ilForm
     {
         protected BarManager bmDrawing = new BarManager();

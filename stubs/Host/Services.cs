@@ -61,7 +61,6 @@ namespace HostServices
             m_Store.ReadXml(file, XmlReadMode.ReadSchema);
         }
 
-        /// <summary>Copies of the items' tables, in the given order.</summary>
         public DataSet LoadData(DataItem[] items, object[] prms)
         {
             DataSet ds = new DataSet();
@@ -76,7 +75,7 @@ namespace HostServices
             return ds;
         }
 
-        /// <summary>Takes the items' locks for the operation; false when another operation holds one.</summary>
+        // Takes the items' locks for the operation; false when another operation holds one.
         public bool LockData(Guid operationId, DataItem[] items)
         {
             if (items.Any(i => Locks.ContainsKey(i) && Locks[i] != operationId)) return false;
@@ -91,7 +90,7 @@ namespace HostServices
 
         public void SaveData(Guid operationId, DataSet ds) { SaveData(ds); }
 
-        /// <summary>Merges added, changed and deleted rows into the store by primary key and writes the file.</summary>
+        // Merges added, changed and deleted rows into the store by primary key and writes the file.
         public void SaveData(DataSet ds)
         {
             foreach (DataTable table in ds.Tables)
@@ -114,7 +113,6 @@ namespace HostServices
             ds.AcceptChanges();
         }
 
-        /// <summary>The four shape tables, holding the rows of the given shapes.</summary>
         public DataSet LoadShapes(List<Guid> ids)
         {
             DataSet ds = new DataSet();

@@ -27,13 +27,7 @@ namespace bririzoLib
         string Formula { get; set; }
     }
 
-    public interface ILibShape
-    {
-        Guid ShpId { get; set; }
-        string ShpCode { get; set; }
-        List<ILibShapeParameter> Parameters { get; set; }
-        List<ILibShapeFormula> Formulae { get; set; }
-    }
+    public interface ILibShape { }
 
     public class TransformedFigure
     {
@@ -77,7 +71,6 @@ namespace bririzoLib
 
         public static DocRelationships Load(vdDocument document) { return new DocRelationships(document); }
 
-        /// <summary>The relationships the figure with this id owns, or null when it owns none.</summary>
         public FigRelationships FigRelationships(string alcId)
         {
             vdFigure owner = string.IsNullOrEmpty(alcId) ? null : bririzoLibExt.GetFigureByAlcId(m_Document, alcId);
@@ -95,7 +88,7 @@ namespace bririzoLib
             rels.Store();
         }
 
-        /// <summary>Deletes the figures related to side index of owner and drops those relationships.</summary>
+        // Deletes the figures related to side index of owner and drops those relationships.
         public static void ClearRelatedFigures(vdFigure owner, int index)
         {
             FigRelationships rels = new FigRelationships(owner);
@@ -107,7 +100,7 @@ namespace bririzoLib
             rels.Store();
         }
 
-        /// <summary>A deleted figure is dropped from the relationships that point at it.</summary>
+        // A deleted figure is dropped from the relationships that point at it.
         public static void UpdateRelated(vdFigure figure, string propertyname)
         {
             if (figure == null || propertyname != "Deleted" || figure.alcId() == "") return;
@@ -123,7 +116,7 @@ namespace bririzoLib
     {
         internal static readonly Dictionary<string, vdFigure> Registered = new Dictionary<string, vdFigure>();
 
-        /// <summary>The figure's id, kept in its alcId XProp; create gives a figure without one a new id.</summary>
+        // The figure's id, kept in its alcId XProp; create gives a figure without one a new id.
         public static string alcId(this vdFigure figure, bool create = false)
         {
             string id = figure.GetXPropStr("alcId");
@@ -137,7 +130,7 @@ namespace bririzoLib
             return document.ActiveLayOut.Entities.FirstOrDefault(f => f.GetXPropStr("alcId") == alcId);
         }
 
-        /// <summary>Sets pt to the middle of side a-b and returns the side's angle, turned so that the text reads upright.</summary>
+        // Sets pt to the middle of side a-b and returns the side's angle, turned so that the text reads upright.
         public static double GetMidPosition(gPoint a, gPoint b, ref gPoint pt, bool outside, bool clockwise, Matrix ecsToWCS)
         {
             pt = ecsToWCS.Transform(new gPoint((a.x + b.x) / 2, (a.y + b.y) / 2));
@@ -162,7 +155,7 @@ namespace bririzoLib
             target.LoadFromMemory(ms, true);
         }
 
-        /// <summary>Draws the document's entities in box into a bitmap of resolution pixels per drawing unit.</summary>
+        // Draws the document's entities in box into a bitmap of resolution pixels per drawing unit.
         public static vdImageDef GetRegionImageDefinitionFromVector(vdDocument document, object region, string name, Box box, double margin, double resolution)
         {
             int width = Math.Max(1, (int)Math.Ceiling(box.Width * resolution)) + 20, height = Math.Max(1, (int)Math.Ceiling(box.Height * resolution)) + 20;

@@ -46,7 +46,7 @@ namespace exnLib
         }
     }
 
-    /// <summary>The host's plain table-setup dialog: shows the spec it was given, with OK and Cancel.</summary>
+    // The host's plain table-setup dialog: shows the spec it was given, with OK and Cancel.
     public class TableSpecFrm : Form
     {
         public TableSpecFrm(string title, string spec)

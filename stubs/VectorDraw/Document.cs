@@ -105,7 +105,7 @@ namespace VectorDraw.Professional.vdObjects
         public void ClearLayoutEntities(vdLayout layout) { layout.Entities.Clear(); Selection.Clear(); }
         public void ClearEraseItems() { }
 
-        /// <summary>Options of the polyline command: U takes back the last vertex; A and L (arc or line) draw lines here.</summary>
+        // Options of the polyline command: U takes back the last vertex; A and L (arc or line) draw lines here.
         public void SendCommandActionString(string command)
         {
             if (m_Polyline != null && command == "U" && m_Polyline.VertexList.Count > 0) m_Polyline.VertexList.RemoveAt(m_Polyline.VertexList.Count - 1);
@@ -114,7 +114,7 @@ namespace VectorDraw.Professional.vdObjects
 
         internal vdPolyline CurrentPolyline { get { return m_Polyline; } }
 
-        /// <summary>Waits for one left click on the control; null when Escape, Enter or a right click ends the wait.</summary>
+        // Waits for one left click on the control; null when Escape, Enter or a right click ends the wait.
         internal gPoint WaitClick()
         {
             m_Clicked = null;
@@ -181,7 +181,7 @@ namespace VectorDraw.Professional.ActionUtilities
         readonly vdDocument m_Document;
         internal vdCommandAction(vdDocument document) { m_Document = document; }
 
-        /// <summary>Takes clicked vertices until Enter, Escape or a right click, then adds the polyline.</summary>
+        // Takes clicked vertices until Enter, Escape or a right click, then adds the polyline.
         public void CmdPolyLine(object points) { m_Document.RunPolyline(); }
 
         public static void ZoomIn_Ex(vdDocument doc) { if (!doc.View.IsEmpty) doc.Zoom(doc.View, 1 / 1.5); }
@@ -197,7 +197,6 @@ namespace VectorDraw.Professional.Control
     public delegate void DocumentEventHandler(vdDocument document);
     public delegate void MouseDownEventHandler(MouseEventArgs e, ref bool cancel);
 
-    /// <summary>Draws the document's polylines and texts and turns clicks into points.</summary>
     public class VectorDrawBaseControl : System.Windows.Forms.Control
     {
         public VectorDrawBaseControl()
@@ -262,7 +261,7 @@ namespace VectorDraw.Professional.Control
             base.OnMouseMove(e);
         }
 
-        /// <summary>A left click gives a point to a waiting command, or else selects the figure under it; a right click ends a command.</summary>
+        // A left click gives a point to a waiting command, or else selects the figure under it; a right click ends a command.
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Focus();

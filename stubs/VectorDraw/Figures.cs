@@ -35,7 +35,6 @@ namespace VectorDraw.Professional.vdPrimaries
         public void setDocumentDefaults() { Layer = Document.Layers[0]; }
         public void UpdateEx() { }
 
-        /// <summary>Removes the figure from its layout unless an OnBeforeModifyObject handler cancels it.</summary>
         public bool Delete()
         {
             if (!Document.BeforeModify(this, "Deleted", true)) return false;
@@ -105,8 +104,7 @@ namespace VectorDraw.Professional.vdPrimaries
 
     public class vdImageDef
     {
-        public vdImageDef(string name, Image image) { Name = name; Image = new ImageWrapper(image); }
-        public string Name { get; }
+        public vdImageDef(string name, Image image) { Image = new ImageWrapper(image); }
         public ImageWrapper Image { get; }
     }
 }
@@ -137,7 +135,7 @@ namespace VectorDraw.Professional.vdFigures
 {
     using VectorDraw.Professional.vdPrimaries;
 
-    /// <summary>A figure made of straight segments through its points.</summary>
+    // A figure made of straight segments through its points.
     public abstract class vdCurve : vdFigure
     {
         protected vdCurve(vdDocument document) : base(document) { }
@@ -194,14 +192,12 @@ namespace VectorDraw.Professional.vdFigures
             return segment;
         }
 
-        /// <summary>True when the vertices run clockwise (shoelace area below zero).</summary>
         public bool IsClockwise()
         {
             return Points.Select((a, i) => a.x * Points[(i + 1) % Points.Count].y - Points[(i + 1) % Points.Count].x * a.y).Sum() < 0;
         }
     }
 
-    /// <summary>A rectangle, kept as its closed outline.</summary>
     public class vdRect : vdCurve
     {
         internal vdRect(vdDocument document) : base(document) { }
@@ -239,13 +235,11 @@ namespace VectorDraw.Professional.vdFigures
             get { return new[] { new gPoint(InsertionPoint.x - Width / 2, InsertionPoint.y - Height / 2), new gPoint(InsertionPoint.x + Width / 2, InsertionPoint.y + Height / 2) }; }
         }
 
-        /// <summary>Hit when the point lies in the text's box, centred on the insertion point.</summary>
         internal override bool HitTest(gPoint p, double tolerance)
         {
             return Math.Abs(p.x - InsertionPoint.x) <= Width / 2 + tolerance && Math.Abs(p.y - InsertionPoint.y) <= Height / 2 + tolerance;
         }
 
-        /// <summary>A plain string centred on the insertion point.</summary>
         internal override void Draw(Graphics g, Func<gPoint, PointF> map, double scale, Pen pen)
         {
             if (string.IsNullOrEmpty(TextString)) return;

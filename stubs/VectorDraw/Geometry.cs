@@ -12,7 +12,6 @@ namespace VectorDraw.Geometry
 
         public double Distance2D(gPoint p) { return Math.Sqrt((p.x - x) * (p.x - x) + (p.y - y) * (p.y - y)); }
 
-        /// <summary>The point of segment a-b nearest to this point.</summary>
         internal gPoint ClosestOnSegment(gPoint a, gPoint b)
         {
             double dx = b.x - a.x, dy = b.y - a.y, len = dx * dx + dy * dy;
@@ -38,7 +37,7 @@ namespace VectorDraw.Geometry
         }
     }
 
-    /// <summary>The identity: the figures here lie in the drawing's plane.</summary>
+    // The identity: the figures here lie in the drawing's plane.
     public class Matrix
     {
         public Matrix GetInvertion() { return new Matrix(); }
