@@ -47,7 +47,6 @@ static class Program
         return 0;
     }
 
-    /// <summary>Shape SHPID UNIT IMAGEFILE [CODE=VALUE ...]</summary>
     static int Shape(string[] args)
     {
         LibShape shape = new LibShape(new Guid(args[2]));

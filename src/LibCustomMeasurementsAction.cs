@@ -130,7 +130,10 @@ namespace bralaTo
             if (mRows.Length == 1)
                 mRow = mRows[0];
             else
+            {
                 mRow = CustomMeasurements.NewRow();
+                mRow[LibData.MSRMNTGID] = new Guid(aMSRMNTGID);
+            }
 
             MemoryStream stream = new MemoryStream();
             dt.WriteXml(stream);
@@ -186,7 +189,7 @@ namespace bralaTo
             else
             {
                 DataRow[] mRows = CustomMeasurements.Select(string.Format("MSRMNTGID = '{0}'", aMSRMNTGID));
-                if (mRows.Length == 1)
+                if (mRows.Length == 1 && mRows[0][GetWhat].ToString() != "")
                 {
                     byte[] inMemXML = new UTF8Encoding(true).GetBytes(mRows[0][GetWhat].ToString());
                     MemoryStream mStream = new MemoryStream(inMemXML);

@@ -205,9 +205,9 @@ namespace bralaTo
                 if (plnd != null)
                 {
                     pt = plnd.getClosestPointTo(pt);
-                    // Stops at Count - 1 because segment i runs from vertex i to vertex i + 1; the
-                    // first segment that contains the picked point gets the label.
-                    for (int i = 0; i < plnd.VertexList.Count - 1; i++)
+                    // Segment i runs from vertex i to the next, wrapping to vertex 0 on a closed polyline;
+                    // the first segment that contains the picked point gets the label.
+                    for (int i = 0; i < plnd.VertexList.Count; i++)
                     {
                         vdCurve curve = plnd.GetFigureAtSegmentIndex(i);
                         if (curve != null)
@@ -220,7 +220,7 @@ namespace bralaTo
                                 // Cleared so that GetMidPosition fills it with the midpoint of
                                 // segment i; it is passed by ref.
                                 pt = null;
-                                double rotation = bririzoLibExt.GetMidPosition(plnd.VertexList[i], plnd.VertexList[i + 1], ref pt, true,
+                                double rotation = bririzoLibExt.GetMidPosition(plnd.VertexList[i], plnd.VertexList[(i + 1) % plnd.VertexList.Count], ref pt, true,
                                   plnd.IsClockwise(), ecsToWCS);
 
                                 vdText txt = new vdText(vdDoc, label, pt, LabelHeight);

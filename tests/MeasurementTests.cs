@@ -97,6 +97,10 @@ namespace bralaTo.Tests
             }
             Assert.Equal(before, File.ReadAllText(file));
             Assert.Equal(2, action.CustomMeasurements.Rows.Count);
+            string added = Guid.NewGuid().ToString();
+            action.StoreMeasurementData(funcs, added, LibData.MSRMNTFuncs);
+            Assert.Equal(2, action.CustomMeasurementTable(added, LibData.MSRMNTFuncs, "").Rows.Count);
+            Assert.Empty(action.CustomMeasurementTable(added, LibData.MSRMNTParams, "").Rows);
             action.ReleaseLocks();
         }
     }

@@ -135,7 +135,6 @@ namespace VectorDraw.Professional.vdFigures
 {
     using VectorDraw.Professional.vdPrimaries;
 
-    // A figure made of straight segments through its points.
     public abstract class vdCurve : vdFigure
     {
         protected vdCurve(vdDocument document) : base(document) { }

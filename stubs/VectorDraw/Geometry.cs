@@ -37,7 +37,6 @@ namespace VectorDraw.Geometry
         }
     }
 
-    // The identity: the figures here lie in the drawing's plane.
     public class Matrix
     {
         public Matrix GetInvertion() { return new Matrix(); }
