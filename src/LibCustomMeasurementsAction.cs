@@ -76,7 +76,7 @@ namespace bralaTo
             Services.SaveData(this.OperationId, this.Dataset);
         }
 
-        public void DeleteCustomeMeasurement(Guid msrmntId)
+        public void DeleteCustomMeasurement(Guid msrmntId)
         {
             if (msrmntId == Guid.Empty)
                 return;

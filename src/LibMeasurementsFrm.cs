@@ -44,7 +44,7 @@ namespace bralaTo
         private void sbNew_Click(object sender, EventArgs e) { this.Action.NewMeasurement(); }
         private void sbEdit_Click(object sender, EventArgs e) { this.Action.EditMeasurement(this.FocusedMeasurementId()); }
         private void sbDuplicate_Click(object sender, EventArgs e) { this.Action.DuplicateCustomMeasurement(this.FocusedMeasurementId()); }
-        private void sbDelete_Click(object sender, EventArgs e) { this.Action.DeleteCustomeMeasurement(this.FocusedMeasurementId()); }
+        private void sbDelete_Click(object sender, EventArgs e) { this.Action.DeleteCustomMeasurement(this.FocusedMeasurementId()); }
 
         #region Designer
 

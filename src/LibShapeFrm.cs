@@ -67,7 +67,7 @@ namespace bralaTo
         }
         private void LibShapeFrm_Load(object sender, EventArgs e)
         {
-            var cusror = Cursor.Current;
+            var cursor = Cursor.Current;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -84,7 +84,7 @@ namespace bralaTo
                 vdDoc.ZoomExtents();
                 vdDoc.Redraw(true);
             }
-            finally { Cursor.Current = cusror; }
+            finally { Cursor.Current = cursor; }
         }
         private void DrawShapeRegion()
         {
@@ -334,9 +334,9 @@ namespace bralaTo
             }
             else
             {
-                TransformedFigure figOnCurser = vdDocumentExt.GetFigureOnMouse(vdDoc, true);
-                if (figOnCurser == null) return;
-                vdFigure fDel = figOnCurser.Entity;
+                TransformedFigure figOnCursor = vdDocumentExt.GetFigureOnMouse(vdDoc, true);
+                if (figOnCursor == null) return;
+                vdFigure fDel = figOnCursor.Entity;
                 if (fDel is vdText)
                 {
                     m_Text = fDel as vdText;

@@ -372,7 +372,7 @@ namespace bralaTo
         public string ShpCode { get; set; }
         public vdDocument LibShpDoc { get; set; }
 
-        vdDocument m_LIbDoc = new VectorDraw.Professional.Components.vdDocumentComponent().Document;
+        vdDocument m_LibDoc = new VectorDraw.Professional.Components.vdDocumentComponent().Document;
 
         public LibShape(Guid shpId)
             {
@@ -426,10 +426,10 @@ namespace bralaTo
             // The preview document is a separate copy taken right after loading, so GetImage
             // renders the drawing as stored with the default values, not values written later by
             // StoreParamValues or AdjustParamsValues.
-            m_LIbDoc = new VectorDraw.Professional.Components.vdDocumentComponent().Document;
-            m_LIbDoc.Palette.Background = System.Drawing.Color.White;
+            m_LibDoc = new VectorDraw.Professional.Components.vdDocumentComponent().Document;
+            m_LibDoc.Palette.Background = System.Drawing.Color.White;
 
-            bririzoLib.vdDocumentExt.CopyDocument(m_LIbDoc, this.LibShpDoc);
+            bririzoLib.vdDocumentExt.CopyDocument(m_LibDoc, this.LibShpDoc);
             }
 
         void LoadLibShapeParams(DataSet ds)
@@ -584,10 +584,10 @@ namespace bralaTo
             {
             // The preview is rendered from the copy taken at load time, so parameter edits made
             // afterwards do not appear in the returned image.
-            Box bx = new Box( this.m_LIbDoc.ActiveLayOut.Entities.GetBoundingBox(true, true));
+            Box bx = new Box( this.m_LibDoc.ActiveLayOut.Entities.GetBoundingBox(true, true));
 
             string fname = "img_" + Guid.NewGuid().ToString();
-            vdImageDef imgDef =  bririzoLib.vdDocumentExt.GetRegionImageDefinitionFromVector(this.m_LIbDoc, null,fname,bx , 0,200);
+            vdImageDef imgDef =  bririzoLib.vdDocumentExt.GetRegionImageDefinitionFromVector(this.m_LibDoc, null,fname,bx , 0,200);
 
             MemoryStream ms = new MemoryStream();
 

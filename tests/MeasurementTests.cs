@@ -93,7 +93,7 @@ namespace bralaTo.Tests
             foreach (Guid unknown in new[] { Guid.Empty, Guid.NewGuid() })
             {
                 action.DuplicateCustomMeasurement(unknown);
-                action.DeleteCustomeMeasurement(unknown);
+                action.DeleteCustomMeasurement(unknown);
             }
             Assert.Equal(before, File.ReadAllText(file));
             Assert.Equal(2, action.CustomMeasurements.Rows.Count);
