@@ -48,18 +48,18 @@ namespace bralaTo
             if (m_Dataset == null)
             {
                 base.LoadData();
-                m_Dataset.Tables[0].TableNewRow += LibRebarTypesAction_TableNewRow;
-                m_Dataset.Tables[1].TableNewRow += LibStrctrlElmntsAction_TableNewRow;
+                m_Dataset.Tables[0].TableNewRow += RebarTypes_TableNewRow;
+                m_Dataset.Tables[1].TableNewRow += StrctrlElmnts_TableNewRow;
             }
         }
 
-        void LibRebarTypesAction_TableNewRow(object sender, DataTableNewRowEventArgs e)
+        void RebarTypes_TableNewRow(object sender, DataTableNewRowEventArgs e)
         {
             // Every new rebar type row gets its own Guid key as soon as it is created.
             e.Row[LibData.RTId] = Guid.NewGuid();
         }
 
-        void LibStrctrlElmntsAction_TableNewRow(object sender, DataTableNewRowEventArgs e)
+        void StrctrlElmnts_TableNewRow(object sender, DataTableNewRowEventArgs e)
         {
             e.Row[LibData.SEId] = Guid.NewGuid();
         }

@@ -336,10 +336,10 @@ namespace bralaTo
             {
                 TransformedFigure figOnCursor = vdDocumentExt.GetFigureOnMouse(vdDoc, true);
                 if (figOnCursor == null) return;
-                vdFigure fDel = figOnCursor.Entity;
-                if (fDel is vdText)
+                vdFigure figure = figOnCursor.Entity;
+                if (figure is vdText)
                 {
-                    m_Text = fDel as vdText;
+                    m_Text = figure as vdText;
                     // The hidden flag is stored on the text as the extended property "1" or "0",
                     // as written in bbiParamHidden_ItemClick.
                     bbiParamHidden.Down = m_Text.GetXPropStr(xpropShapeParamHidden) == "1";

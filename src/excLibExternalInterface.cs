@@ -389,9 +389,9 @@ namespace bralaTo
             // constructor.
             if (this.ShpId == Guid.Empty) return;
 
-            List<Guid> ShpIds = new List<Guid>();
-            ShpIds.Add(this.ShpId);
-            var ds = bririzoServices.BririzoAppServices.Lib.LoadShapes(ShpIds);
+            List<Guid> shpIds = new List<Guid>();
+            shpIds.Add(this.ShpId);
+            var ds = bririzoServices.BririzoAppServices.Lib.LoadShapes(shpIds);
             // The lists are cleared before refilling so that repeated loads do not add the same
             // parameters twice.
             this.Parameters.Clear();
