@@ -141,7 +141,6 @@ namespace bralaTo
             stream.Close();
             // The XML bytes are decoded as UTF-8 text to fit a string column.
             mRow[GetWhat] = new UTF8Encoding().GetString(fileBA);
-            fileBA = null;
 
             // The new row is added only after its column is filled, so it never sits in the table
             // half set.

@@ -287,7 +287,7 @@ namespace bralaTo
         {
             // Keeps the check button in step with the mode when it is set from code, for example
             // on load.
-            if (!(bbiPolarTrackLock.Down == isOn)) bbiPolarTrackLock.Down = isOn;
+            if (bbiPolarTrackLock.Down != isOn) bbiPolarTrackLock.Down = isOn;
             vdDoc.PolarTrack = !disable;
             vdDoc.PolarTrackLock = vdDoc.PolarTrack;
             vdDoc.PolarTrackDispProps.SetOffsetXY(10, 30);
@@ -350,7 +350,7 @@ namespace bralaTo
         private void bbiParamToSide_GetItemData(object sender, EventArgs e) { BarMngr.FillDropDown(bbiParams__ParamToSide, LoadParams(), bbiSetParam_ItemClick); }
         private void bbiParamHidden_ItemClick(object sender, ItemClickEventArgs e)
         {
-            if (m_Text != null) m_Text.SetXProp("ShapeParamHidden", bbiParamHidden.Down ? 1 : 0);
+            if (m_Text != null) m_Text.SetXProp(xpropShapeParamHidden, bbiParamHidden.Down ? 1 : 0);
         }
         private List<string> LoadParams()
         {

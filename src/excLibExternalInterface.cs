@@ -87,7 +87,7 @@ namespace bralaTo
             this.xgRebarSizesMetric.UseEmbeddedNavigator = true;
             // Append and edit buttons are hidden; new rows are entered through the new-item row at
             // the bottom of each grid.
-            this.xgRebarSizesMetric.EmbeddedNavigator.Buttons.Append.Visible = false; ;
+            this.xgRebarSizesMetric.EmbeddedNavigator.Buttons.Append.Visible = false;
             this.xgRebarSizesMetric.EmbeddedNavigator.Buttons.Edit.Visible = false;
             this.xgRebarSizesMetric.EmbeddedNavigator.Buttons.CancelEdit.Visible = false;
             this.xgRebarSizesMetric.EmbeddedNavigator.Buttons.EndEdit.Visible = false;
@@ -99,7 +99,7 @@ namespace bralaTo
             ilLIB.SetupGridColumns(this.xgvRebarSizesImperial);
             this.gcWeightImperial.SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
             this.xgRebarSizesImperial.UseEmbeddedNavigator = true;
-            this.xgRebarSizesImperial.EmbeddedNavigator.Buttons.Append.Visible = false; ;
+            this.xgRebarSizesImperial.EmbeddedNavigator.Buttons.Append.Visible = false;
             this.xgRebarSizesImperial.EmbeddedNavigator.Buttons.Edit.Visible = false;
             this.xgRebarSizesImperial.EmbeddedNavigator.Buttons.CancelEdit.Visible = false;
             this.xgRebarSizesImperial.EmbeddedNavigator.Buttons.EndEdit.Visible = false;
@@ -456,8 +456,7 @@ namespace bralaTo
             foreach (LibShapeParameter p in this.Parameters) ps.Add(new ilNameValue() { Name = p.Code, Value = p.Value });
             // Sorted by code so callers receive the parameters in a stable order whatever the
             // database row order.
-            var l = ps.OrderBy(o => o.Name).ToList();
-            return l;
+            return ps.OrderBy(o => o.Name).ToList();
             }
 
         public void StoreParamValues(List<ilNameValue> prms)
@@ -563,7 +562,7 @@ namespace bralaTo
                     // The ShapeParam property is set only when empty, so it keeps the first text
                     // seen on the entity and is never overwritten with a written value.
                     var v  = txt.GetXPropStr("ShapeParam");
-                    if (string.IsNullOrEmpty(v) == true)
+                    if (string.IsNullOrEmpty(v))
                         {
                         v = txt.TextString;
                         txt.SetXProp("ShapeParam", v);
